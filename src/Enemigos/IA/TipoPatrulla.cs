@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Assets.Code.Enemigos.IA
+{
+	/// <summary>
+	/// Same members as the boss TipoPatrulla, but a separate type with no conversion between them.
+	/// </summary>
+	public enum TipoPatrulla
+		{
+			None,
+			Predeterminada,            //Seguimiento de la malla de navegacion predeterminada
+			PredeterminadaInverso,     //Seguimiento de la malla de navegacion predeterminada en sentido contrario
+			Aleatoria,                 //Deambular aleatoriamente dentro de la isla
+			Fija,                      //Permanece el enemigo en un punto jugando con la camara
+		}
+}
