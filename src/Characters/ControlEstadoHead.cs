@@ -1,6 +1,4 @@
 using UnityEngine;
-using Assets.Code.Characters.EstadoHolograma;
-using Assets.Code.Characters.Head;
 using Assets.Code.Data;
 using Assets.Code.Otros;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Code.Controls;
 using Assets.Code.Sonido;
 
 namespace Assets.Code.Data

@@ -2,8 +2,6 @@ using UnityEngine;
 using Assets.Code.Interfaces;
 using Assets.Code.States;
 using Assets.Code.Characters;
-using Assets.Code.Powerups;
-using Assets.Code.Disparo;
 using Assets.Code.Otros;
 
 namespace Assets.Code.Data

@@ -18,5 +18,6 @@ namespace Assets.Code.Data
 		RestartTutorialModoPlayer1,
 		RestartTutorialModoPlayer2,
 		RestartTutorialModoPlayer3,
+		PantallaMenu,
 		}; 
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Code.Data;
 using Assets.Code.Camaras;
-using Assets.Code.Enumerados;
 using Assets.Code.States;
 using Assets.Code.Characters;
 using Assets.Code.Interfaces;

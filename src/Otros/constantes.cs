@@ -220,7 +220,8 @@ namespace Assets.Code.Otros
     public enum tipoColumna
     {
         Media,
-        Grande
+        Grande,
+        Top
     }
 
     /// <summary>
@@ -289,5 +290,33 @@ namespace Assets.Code.Otros
         Salto,
         Piedra,
         Levitacion
+    }
+
+    /// <summary>
+    /// Codes that recibeInteraccion of the enemy NPCController takes.
+    /// </summary>
+    public enum tipoEnemyInteraction
+    {
+        Bomb = 8
+    }
+
+    /// <summary>
+    /// Camera, player and slot indexes and GUI bar divisors of PlayStateScene2_2.
+    /// </summary>
+    static class Contantes
+    {
+        public const int CAMERA_PLAYER_1 = 1;
+        public const int CAMERA_PLAYER_2 = 2;
+        public const int CAMERA_PLAYER_3 = 3;
+        public const int PLAYER_1 = 1;
+        public const int PLAYER_2 = 2;
+        public const int PLAYER_3 = 3;
+        public const int SLOT_0 = 0;
+        public const int SLOT_1 = 1;
+        public const int SLOT_2 = 2;
+        public const int SLOT_3 = 3;
+        public const int HAMELIN_0_SEGUIDORES = 0;
+        public const float CEM_PORCENTAJE = 100f;
+        public const float QUINCE_ENERGIAS = 15f;
     }
 }

@@ -5,22 +5,6 @@ using Assets.Code.Interfaces;
 
 namespace Assets.Code.Sonido
 {
-	/// <summary>
-	/// Each value maps by position to a tablaAudio slot in ControlSonidoBackGround, from Menu at 0
-	/// to TravellingLevel2 at 7. Reordering these values changes which track plays.
-	/// </summary>
-	public enum situacionJuego
-	{
-		Menu,
-		Level1,
-		Level2,
-		LevelTutorial,
-		PantallaWin,
-		PantallaLost,
-		TravellingLevel1,
-		TravellingLevel2
-	};
-
     /// <summary>
     /// Picks the background track from dondeEstamos every frame. tablaAudio needs at least eight
     /// entries, or the matching branch throws.

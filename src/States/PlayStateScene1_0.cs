@@ -3,7 +3,6 @@ using Assets.Code.Camaras;
 using Assets.Code.Characters;
 using Assets.Code.Data;
 using Assets.Code.Enemigos.IA;
-using Assets.Code.GUIMod;
 using Assets.Code.Interfaces;
 using Assets.Code.Mouse;
 using UnityEngine;

@@ -429,9 +429,9 @@ namespace Assets.Code.States
                 idSlotPulsado = -1;
                 boton0Pulsado = false;
 
-                // Empty slots (SinItem) get no button and no key binding. Q, W and E match slots
+                // Empty slots (None) get no button and no key binding. Q, W and E match slots
                 // 0, 1 and 2.
-                if (manager.gameDataRef.tSlotsP1[0] != tipoItem.SinItem)
+                if (manager.gameDataRef.tSlotsP1[0] != tipoItem.None)
                 {
                     manager.gameDataRef.rectItem0.activo = true;
                     establecerImagenSlot(0, manager.gameDataRef.customButtonItem0, manager.gameDataRef.rectItem0.rect);
@@ -448,7 +448,7 @@ namespace Assets.Code.States
                         }
                     }
                 }
-                if (manager.gameDataRef.tSlotsP1[1] != tipoItem.SinItem)
+                if (manager.gameDataRef.tSlotsP1[1] != tipoItem.None)
                 {
                     manager.gameDataRef.rectItem1.activo = true;
                     establecerImagenSlot(1, manager.gameDataRef.customButtonItem1, manager.gameDataRef.rectItem1.rect);
@@ -462,7 +462,7 @@ namespace Assets.Code.States
                         }
                     }
                 }
-                if (manager.gameDataRef.tSlotsP1[2] != tipoItem.SinItem)
+                if (manager.gameDataRef.tSlotsP1[2] != tipoItem.None)
                 {
                     manager.gameDataRef.rectItem2.activo = true;
                     establecerImagenSlot(2, manager.gameDataRef.customButtonItem2, manager.gameDataRef.rectItem2.rect);

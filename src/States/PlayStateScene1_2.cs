@@ -481,7 +481,7 @@ namespace Assets.Code.States
                 boton0Pulsado = false;
 
                 // Item 0
-                if (manager.gameDataRef.tSlotsP2[0] != tipoItem.Empty)
+                if (manager.gameDataRef.tSlotsP2[0] != tipoItem.None)
                 {
                     manager.gameDataRef.rectItem0.activo = true;
                     establecerImagenSlot(0, manager.gameDataRef.customButtonItem0, manager.gameDataRef.rectItem0.rect);                    
@@ -498,7 +498,7 @@ namespace Assets.Code.States
                     }
                 }
                 // Item 1
-                if (manager.gameDataRef.tSlotsP2[1] != tipoItem.Empty)
+                if (manager.gameDataRef.tSlotsP2[1] != tipoItem.None)
                 {
                     manager.gameDataRef.rectItem1.activo = true;
                     establecerImagenSlot(1, manager.gameDataRef.customButtonItem1, manager.gameDataRef.rectItem1.rect);
@@ -513,7 +513,7 @@ namespace Assets.Code.States
                     }
                 }
                 // Item2
-                if (manager.gameDataRef.tSlotsP2[2] != tipoItem.Empty)
+                if (manager.gameDataRef.tSlotsP2[2] != tipoItem.None)
                 {
                     manager.gameDataRef.rectItem2.activo = true;
                     establecerImagenSlot(2, manager.gameDataRef.customButtonItem2, manager.gameDataRef.rectItem2.rect);
@@ -528,7 +528,7 @@ namespace Assets.Code.States
                     }
                 }
                 // Item3
-                if ((manager.gameDataRef.tSlotsP2[3] != tipoItem.Empty) &&
+                if ((manager.gameDataRef.tSlotsP2[3] != tipoItem.None) &&
                     (manager.gameDataRef.tSlotsP2[3] != tipoItem.Key))
                 {
                     manager.gameDataRef.rectItem3.activo = true;

@@ -566,7 +566,7 @@ namespace Assets.Code.States
 				boton0Pulsado = false;
 
 				// Mostramos botón-1 de las acciones del player.
-				if (manager.gameDataRef.tSlotsP3[0] != tipoItem.Null)
+				if (manager.gameDataRef.tSlotsP3[0] != tipoItem.None)
 				{
 					manager.gameDataRef.rectItem0.activo = true;
 					// The slot image is updated before GUI.Button draws, so the button shows the
@@ -592,7 +592,7 @@ namespace Assets.Code.States
 				}
 
 				// Mostramos botón-2 de las acciones del player.
-				if (manager.gameDataRef.tSlotsP3[1] != tipoItem.Null)
+				if (manager.gameDataRef.tSlotsP3[1] != tipoItem.None)
 				{
 					manager.gameDataRef.rectItem1.activo = true;
 					establecerImagenSlot(1, manager.gameDataRef.customButtonItem1, manager.gameDataRef.rectItem1.rect);
@@ -610,7 +610,7 @@ namespace Assets.Code.States
 				}
 
 				// Mostramos botón-3 de las acciones del player.
-				if (manager.gameDataRef.tSlotsP3[2] != tipoItem.Null)
+				if (manager.gameDataRef.tSlotsP3[2] != tipoItem.None)
 				{
 					manager.gameDataRef.rectItem2.activo = true;
 					establecerImagenSlot(2, manager.gameDataRef.customButtonItem2, manager.gameDataRef.rectItem2.rect);
@@ -628,7 +628,7 @@ namespace Assets.Code.States
 				}
 
 				// Mostramos botón-4 de las acciones del player.
-				if ((manager.gameDataRef.tSlotsP3[3] != tipoItem.Null) && (manager.gameDataRef.tSlotsP3[3] != tipoItem.Piedra))
+				if ((manager.gameDataRef.tSlotsP3[3] != tipoItem.None) && (manager.gameDataRef.tSlotsP3[3] != tipoItem.Piedra))
 				{
 					manager.gameDataRef.rectItem3.activo = true;
 					establecerImagenSlot(3, manager.gameDataRef.customButtonItem3, manager.gameDataRef.rectItem3.rect);

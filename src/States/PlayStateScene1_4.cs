@@ -4,7 +4,6 @@ using Assets.Code.Sonido;
 using Assets.Code.Enemigos;
 using Assets.Code.Otros;
 using Assets.Code.Interfaces;
-using Assets.Code.Parametros;
 using Assets.Code.Mouse;
 using Assets.Code.Camaras;
 using Assets.Code.Characters;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Assets.Code.Camaras;
 using Assets.Code.Data;
 using Assets.Code.Enemigos.IA;
-using Assets.Code.Utils;
 using Assets.Code.Mouse;
 using Assets.Code.Characters;
 using Assets.Code.Otros;

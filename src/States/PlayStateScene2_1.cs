@@ -453,9 +453,9 @@ namespace Assets.Code.States
                 idSlotPulsado = -1;
                 boton0Pulsado = false;
 
-                // Slots holding tipoItem.Null draw no button. The keys Q, W and E map to slots 0,
+                // Slots holding tipoItem.None draw no button. The keys Q, W and E map to slots 0,
                 // 1 and 2.
-                if (manager.gameDataRef.tSlotsP1[0] != Otros.tipoItem.Null)
+                if (manager.gameDataRef.tSlotsP1[0] != Otros.tipoItem.None)
                 {
                     manager.gameDataRef.rectItem0.activo = true;
 
@@ -477,7 +477,7 @@ namespace Assets.Code.States
                     }
                 }
 
-                if (manager.gameDataRef.tSlotsP1[1] != Otros.tipoItem.Null)
+                if (manager.gameDataRef.tSlotsP1[1] != Otros.tipoItem.None)
                 {
                     manager.gameDataRef.rectItem1.activo = true;
 
@@ -496,7 +496,7 @@ namespace Assets.Code.States
                     }
                 }
 
-                if (manager.gameDataRef.tSlotsP1[2] != Otros.tipoItem.Null)
+                if (manager.gameDataRef.tSlotsP1[2] != Otros.tipoItem.None)
                 {
                     manager.gameDataRef.rectItem2.activo = true;
 

@@ -380,7 +380,7 @@ namespace Assets.Code.States
 				boton0Pulsado = false;
 
 				#region ItemSlot0
-				if(manager.gameDataRef.tSlotsP2[Contantes.SLOT_0] != tipoItem.Vacio)
+				if(manager.gameDataRef.tSlotsP2[Contantes.SLOT_0] != tipoItem.None)
 				{
 					manager.gameDataRef.rectItem0.activo = true;
 					establecerImagenSlot(Contantes.SLOT_0, manager.gameDataRef.customButtonItem0, manager.gameDataRef.rectItem0.rect);
@@ -403,7 +403,7 @@ namespace Assets.Code.States
 				#endregion
 
 				#region ItemSlot1
-				if(manager.gameDataRef.tSlotsP2[Contantes.SLOT_1] != tipoItem.Vacio)
+				if(manager.gameDataRef.tSlotsP2[Contantes.SLOT_1] != tipoItem.None)
 				{
 					manager.gameDataRef.rectItem1.activo = true;
 					establecerImagenSlot(Contantes.SLOT_1, manager.gameDataRef.customButtonItem1, manager.gameDataRef.rectItem1.rect);
@@ -423,7 +423,7 @@ namespace Assets.Code.States
 				#endregion
 				
 				#region ItemSlot2
-				if(manager.gameDataRef.tSlotsP2[Contantes.SLOT_2] != tipoItem.Vacio)
+				if(manager.gameDataRef.tSlotsP2[Contantes.SLOT_2] != tipoItem.None)
 				{
 					manager.gameDataRef.rectItem2.activo = true;
 					establecerImagenSlot(Contantes.SLOT_2, manager.gameDataRef.customButtonItem2, manager.gameDataRef.rectItem2.rect);
@@ -445,7 +445,7 @@ namespace Assets.Code.States
 				#region ItemSlot3
 				// Slot 3 is never shown for the Key item, so the key card can't be clicked or
 				// triggered with R from this bar.
-				if(manager.gameDataRef.tSlotsP2[Contantes.SLOT_3] != tipoItem.Vacio && manager.gameDataRef.tSlotsP2[Contantes.SLOT_3] != tipoItem.Key)
+				if(manager.gameDataRef.tSlotsP2[Contantes.SLOT_3] != tipoItem.None && manager.gameDataRef.tSlotsP2[Contantes.SLOT_3] != tipoItem.Key)
 				{
 					manager.gameDataRef.rectItem3.activo = true;
 					establecerImagenSlot(Contantes.SLOT_3, manager.gameDataRef.customButtonItem3, manager.gameDataRef.rectItem3.rect);

@@ -390,8 +390,8 @@ namespace Assets.Code.States
                 //Control de los items del slots1 del RobHit 3
                 idSlotPulsado = -1;
                 boton0Pulsado = false;
-                // Slots with the item type Ninguno are neither drawn nor clickable.
-                if (manager.gameDataRef.tSlotsP3[0] != Otros.tipoItem.Ninguno)
+                // Slots with the item type None are neither drawn nor clickable.
+                if (manager.gameDataRef.tSlotsP3[0] != Otros.tipoItem.None)
                 {
                     manager.gameDataRef.rectItem0.activo = true;
 
@@ -414,7 +414,7 @@ namespace Assets.Code.States
                 }
 
                 //Control de los items del slots2 del RobHit 3
-                if (manager.gameDataRef.tSlotsP3[1] != Otros.tipoItem.Ninguno)
+                if (manager.gameDataRef.tSlotsP3[1] != Otros.tipoItem.None)
                 {
 
                     manager.gameDataRef.rectItem1.activo = true;
@@ -434,7 +434,7 @@ namespace Assets.Code.States
                 }
 
                 //Control de los items del slots3 del RobHit 3
-                if (manager.gameDataRef.tSlotsP3[2] != Otros.tipoItem.Ninguno)
+                if (manager.gameDataRef.tSlotsP3[2] != Otros.tipoItem.None)
                 {
 
                     manager.gameDataRef.rectItem2.activo = true;
@@ -455,7 +455,7 @@ namespace Assets.Code.States
 
                 // Slot 3 has no key binding. It is also hidden when it holds Piedra, so there a
                 // stone can only come from slots 0 to 2.
-                if (manager.gameDataRef.tSlotsP3[3] != Otros.tipoItem.Ninguno && manager.gameDataRef.tSlotsP3[3] != Otros.tipoItem.Piedra)
+                if (manager.gameDataRef.tSlotsP3[3] != Otros.tipoItem.None && manager.gameDataRef.tSlotsP3[3] != Otros.tipoItem.Piedra)
                 {
                     manager.gameDataRef.rectItem3.activo = true;
 

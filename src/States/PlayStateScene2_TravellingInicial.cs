@@ -4,7 +4,6 @@ using Assets.Code.Data;
 using Assets.Code.Enumeraciones;
 using Assets.Code.Camaras;
 using Assets.Code.Interfaces;
-using Assets.Code.Managers;
 using Assets.Code.Sonido;
 using Assets.Code.Mouse;
 using Assets.Code.Characters;

@@ -4,7 +4,6 @@ using Assets.Code.Interfaces;
 using Assets.Code.Characters;
 using Assets.Code.Camaras;
 using Assets.Code.Sonido;
-using Assets.Code.Utils;
 
 namespace Assets.Code.States
 {

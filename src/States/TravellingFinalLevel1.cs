@@ -4,12 +4,8 @@ using Assets.Code.Data;
 using Assets.Code.Camaras;
 using Assets.Code.Mouse;
 using UnityEngine.SceneManagement;
-using Assets.Code.Cursores;
-using Assets.Code.Decals;
 using Assets.Code.Otros;
 using Assets.Code.Characters;
-using Assets.Code.Constantes;
-using Assets.Code.Materiales;
 using UnityEngine.UI;
 using Assets.Code.Sonido;
 

@@ -41,4 +41,35 @@ namespace Assets.Code.Tutorial
         Tipo3
     }
 
+    /// <summary>
+    /// Indexes of the player cameras in gameCameras.
+    /// </summary>
+    public enum CamaraDelJuego
+    {
+        NormalCamera1 = 1,
+        NormalCamera2,
+        NormalCamera3
+    }
+
+    /// <summary>
+    /// Item slots, 0 to 3.
+    /// </summary>
+    public enum Ranuras
+    {
+        SlotBoton0,
+        SlotBoton1,
+        SlotBoton2,
+        SlotBoton3
+    }
+
+    /// <summary>
+    /// Player ids, 1 to 3, as playerVisto returns them.
+    /// </summary>
+    public enum PlayerActivo
+    {
+        Player1 = 1,
+        Player2,
+        Player3
+    }
+
 }

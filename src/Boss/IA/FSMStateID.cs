@@ -1,12 +1,4 @@
 using UnityEngine;
-using Boss.IA ;
-using Enemigos.IA ;
-using Assets.Code.Boss.AI;
-using Assets.Code.Boss.IA.States;
-using Assets.Code.Boss.IA.npc_control;
-using Assets.Code.Enemigos.IA.States;
-using Assets.Code.Enemigos.IA.npc_control;
-using Assets.Code.Projectiles;
 using Assets.Code.Data;
 using Assets.Code.Characters;
 using Assets.Code.Otros;

@@ -1,5 +1,4 @@
 using UnityEngine ;
-using Assets.Code.Boss.IA.States;
 
 namespace Assets.Code.Boss.IA
 {
@@ -8,7 +7,7 @@ namespace Assets.Code.Boss.IA
 	/// </summary>
 	public enum Transition  //Define las transiciones y reaccion entre estados
 	{
-		None,
+		NullTransition,
 		SawPlayer,
 		Reach1Player,
 		Reach2Player,

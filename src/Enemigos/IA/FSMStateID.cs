@@ -1,7 +1,4 @@
 using UnityEngine;
-using Assets.Code.Enemigos.IA.States;
-using Assets.Code.Enemigos.IA.npc_control;
-using Assets.Code.Projectiles;
 using Assets.Code.Data;
 using Assets.Code.Characters;
 using Assets.Code.Otros;

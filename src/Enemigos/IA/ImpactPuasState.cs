@@ -90,20 +90,20 @@ namespace Assets.Code.Enemigos.IA
 				npc.GetComponent<StateEnemy> ().quitarEnergia (100f);
 				// caso del enemigo caiendo al suelo impactado
 				if (!caeEnAgua) {
-					GameObject explosion = Instantiate (efectoFinalKnockBack) as GameObject;
+					GameObject explosion = GameObject.Instantiate (efectoFinalKnockBack) as GameObject;
 					
 					explosion.transform.position = npc.collider.bounds.center;
 					explosion.GetComponent<ParticleSystem> ().Play ();
 					
-					Destroy (explosion, 3f);
+					GameObject.Destroy (explosion, 3f);
 					
 				}
 				// Caso contrario cae al agua
 				else {
-					GameObject splashWater = Instantiate(efectoSplashWater) as GameObject;
+					GameObject splashWater = GameObject.Instantiate(efectoSplashWater) as GameObject;
 					
 					splashWater.transform.position = new Vector3(posFinal.x, posFinal.y+0.01f, posFinal.z);
-					Destroy (splashWater, 1f);
+					GameObject.Destroy (splashWater, 1f);
 					
 				}
 				
@@ -161,11 +161,11 @@ namespace Assets.Code.Enemigos.IA
 					// A trail effect is spawned only on every third step, to limit instantiated
 					// particles.
 					if (contPosicionesTrayectoria > 1) {
-						GameObject estela = Instantiate (efectoEstelaKnockBack) as GameObject;
+						GameObject estela = GameObject.Instantiate (efectoEstelaKnockBack) as GameObject;
 						estela.transform.position = npc.position;
 						estela.GetComponent<ParticleSystem> ().Play ();
 						
-						Destroy (estela, 0.5f);
+						GameObject.Destroy (estela, 0.5f);
 						contPosicionesTrayectoria = 0;
 					} else {
 						contPosicionesTrayectoria ++;

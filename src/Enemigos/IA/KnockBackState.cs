@@ -102,17 +102,17 @@ namespace Assets.Code.Enemigos.IA
 						npc.gameObject.GetComponent<ControlSonido> ().configuracionSonido (1f, 10, 100f);
 						npc.GetComponent<ControlSonido> ().ejecutarAudio (1);	
 						
-						GameObject efectoGrieta= Instantiate(efectoGrietaKnockBack) as GameObject;
+						GameObject efectoGrieta= GameObject.Instantiate(efectoGrietaKnockBack) as GameObject;
 						efectoGrieta.transform.forward= -Vector3.up;
 						efectoGrieta.transform.position = new Vector3(posFinal.x, posFinal.y+0.01f, posFinal.z);
 						
 						
-						GameObject explosion = Instantiate (efectoFinalKnockBack) as GameObject;
+						GameObject explosion = GameObject.Instantiate (efectoFinalKnockBack) as GameObject;
 						
 						explosion.transform.position = npc.collider.bounds.center;
 						explosion.GetComponent<ParticleSystem> ().Play ();
 						
-						Destroy (explosion, 3f);
+						GameObject.Destroy (explosion, 3f);
 					}
 					
 					
@@ -120,10 +120,10 @@ namespace Assets.Code.Enemigos.IA
 					// caso contrario caerá al agua
 				else {
 					
-					GameObject splashWater = Instantiate(efectoSplashWater) as GameObject;
+					GameObject splashWater = GameObject.Instantiate(efectoSplashWater) as GameObject;
 					
 					splashWater.transform.position = new Vector3(posFinal.x, posFinal.y+0.01f, posFinal.z);
-					Destroy (splashWater, 1f);
+					GameObject.Destroy (splashWater, 1f);
 					npc.gameObject.GetComponent<ControlSonido> ().configuracionSonido (1f, 30, 100f);
 					npc.GetComponent<ControlSonido> ().ejecutarAudio (2);
 					
@@ -217,11 +217,11 @@ namespace Assets.Code.Enemigos.IA
 					
 					
 					// Unlike the spike state, a trail is spawned on every step.
-					GameObject estela = Instantiate (efectoEstelaKnockBack) as GameObject;
+					GameObject estela = GameObject.Instantiate (efectoEstelaKnockBack) as GameObject;
 					estela.transform.position = npc.position;
 					estela.GetComponent<ParticleSystem> ().Play ();
 					
-					Destroy (estela, 0.5f);
+					GameObject.Destroy (estela, 0.5f);
 					
 					t += velocidadMovimiento;
 					

@@ -1,5 +1,4 @@
 using UnityEngine ;
-using Assets.Code.Enemigos.IA.States;
 
 namespace Assets.Code.Enemigos.IA
 {
@@ -9,7 +8,7 @@ namespace Assets.Code.Enemigos.IA
 	/// </summary>
 	public enum Transition  //Define las transiciones y reaccion entre estados
 	{
-		None,
+		NullTransition,
 		SawPlayer,
 		ReachPlayer,
 		ReachFinished,

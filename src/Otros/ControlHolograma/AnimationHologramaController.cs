@@ -1,4 +1,3 @@
-using Assets.Code.Characters.Player;
 using UnityEngine;
 
 namespace Assets.Code.Otros.ControlHolograma{

@@ -1,0 +1,145 @@
+using System;
+using UnityEngine;
+using Assets.Code.Camaras;
+using Assets.Code.Characters;
+using Assets.Code.Data;
+using Assets.Code.Mouse;
+using Assets.Code.Otros;
+using Assets.Code.Sonido;
+using Assets.Code.Tutorial;
+
+namespace Host
+{
+    /// <summary>
+    /// The scenes, built by code with what the scripts look up, each object named and tagged as
+    /// the scripts name it. The stand-in calls these builders when a level loads.
+    /// </summary>
+    public static partial class Escenas
+    {
+        public static void Registrar()
+        {
+            string[] capas = { "Floor", "SubFloor", "Trampa", "BossLayer", "CabezaG4R", "Fuego", "SueloDecorado" };
+            for (int i = 0; i < capas.Length; i++) LayerMask.SetLayerName(8 + i, capas[i]);
+            Engine.SceneBuilders["Scene0"] = Scene0;
+            Engine.SceneBuilders["Scene1"] = Scene1;
+            Engine.SceneBuilders["Scene2"] = Scene2;
+            Engine.SceneBuilders["SceneTutorial"] = SceneTutorial;
+        }
+
+        public static GameObject Objeto(string nombre, Vector3 posicion, Transform padre = null)
+        {
+            GameObject go = new GameObject(nombre);
+            if (padre != null) go.transform.parent = padre;
+            go.transform.position = posicion;
+            return go;
+        }
+
+        public static T Con<T>(GameObject go) where T : Component
+        {
+            T c = go.GetComponent<T>();
+            return c != null ? c : go.AddComponent<T>();
+        }
+
+        public static BoxCollider Caja(GameObject go, Vector3 tamano, bool trigger)
+        {
+            BoxCollider b = go.AddComponent<BoxCollider>();
+            b.size = tamano;
+            b.isTrigger = trigger;
+            return b;
+        }
+
+        /// <summary>A flat ground on the Floor layer that the mouse ray can hit.</summary>
+        public static GameObject Suelo(string nombre, Vector3 centro, float lado)
+        {
+            GameObject s = Objeto(nombre, centro);
+            s.layer = LayerMask.NameToLayer("Floor");
+            Caja(s, new Vector3(lado, 0.2f, lado), false);
+            return s;
+        }
+
+        static void Scene0()
+        {
+            // ControlSistema and the players are kept across loads: a reloaded Scene0 finds them.
+            if (GameObject.Find("ControlSistema") == null)
+            {
+                GameObject sistema = new GameObject("ControlSistema");
+                sistema.AddComponent<StateSistema>().origen = origenLlamada.PantallaMenu;
+            }
+            if (GameObject.FindGameObjectWithTag("Player1") == null) Jugadores();
+
+            GameObject fons = Objeto("FonsMenu", Vector3.zero);
+            fons.AddComponent<MeshRenderer>();
+            GameObject characters = Objeto("Characters", Vector3.zero);
+            characters.SetActive(false);
+
+            GameObject gm = new GameObject("GameManager");
+            gm.AddComponent<StateManager>();
+            GameData datos = gm.AddComponent<GameData>();
+            datos.mostrarVideoInicial = true;
+            datos.playerSeleccInicioJuego = 1;
+            datos.FonsMenu = fons;
+            datos.Characters = characters;
+            datos.tSlotsP1 = new tipoItem[4];
+            datos.tSlotsP2 = new tipoItem[4];
+            datos.tSlotsP3 = new tipoItem[4];
+            datos.tSlotsP3Secundary = new tipoItem[4];
+            gm.AddComponent<GameData2>();
+            gm.AddComponent<GameDataLevel2>();
+            gm.AddComponent<GameDataTutorial>();
+            CamerasController camaras = gm.AddComponent<CamerasController>();
+            string[] nombresCamaras = { "CamaraLibre", "CamaraPlayer1", "CamaraPlayer2", "CamaraPlayer3", "CamaraTravelling" };
+            for (int i = 0; i < 5; i++)
+            {
+                GameObject entrada = Engine.NewPrefab(nombresCamaras[i]);
+                camaras.Cameras[i] = entrada.AddComponent<DefaultCam1>();
+                camaras.Cameras[i].cameraPrefab = null;
+            }
+            gm.AddComponent<ControlMouse>();
+            gm.AddComponent<AudioSource>().loop = true;
+            ControlSonidoBackGround musica = gm.AddComponent<ControlSonidoBackGround>();
+            musica.tablaAudio = new AudioClip[8];
+            string[] pistas = { "Menu", "Level1", "Level2", "LevelTutorial", "PantallaWin", "PantallaLost", "TravellingLevel1", "TravellingLevel2" };
+            for (int i = 0; i < 8; i++) musica.tablaAudio[i] = new AudioClip { name = "tablaAudio" + i + "_" + pistas[i] };
+
+            foreach (GameObject go in Engine.AllObjects()) Placeholders.Fill(go);
+        }
+
+        /// <summary>Player0 (the free camera's target), the three characters and the travelling target.</summary>
+        static void Jugadores()
+        {
+            GameObject p0 = Objeto("Player0", Vector3.zero);
+            p0.tag = "Player0";
+            GameObject.DontDestroyOnLoad(p0);
+
+            string[] nombres = { "Sasha", "Vykos", "G4R" };
+            for (int i = 1; i <= 3; i++)
+            {
+                GameObject p = Objeto(nombres[i - 1], new Vector3(2f * i, 0f, 0f));
+                p.tag = "Player" + i;
+                p.AddComponent<Identidad>().id = "Player" + i;
+                CapsuleCollider cc = p.AddComponent<CapsuleCollider>();
+                cc.center = new Vector3(0f, 1f, 0f);
+                p.AddComponent<Rigidbody>().isKinematic = true;
+                p.AddComponent<NavMeshAgent>().speed = 3.5f;
+                p.AddComponent<Animation>();
+                p.AddComponent<AudioSource>();
+                p.AddComponent<StatePlayer>();
+                p.AddComponent<AnimationController>();
+                p.AddComponent<EfectosPlayer>();
+                p.AddComponent<ControlPersonaje>();
+                GameObject cuerpo = Objeto("Cuerpo", p.transform.position, p.transform);
+                cuerpo.AddComponent<SkinnedMeshRenderer>();
+                GameObject.DontDestroyOnLoad(p);
+            }
+
+            GameObject travelling = Objeto("Travelling", Vector3.zero);
+            travelling.tag = "Travelling";
+            travelling.AddComponent<NavMeshAgent>();
+            GameObject.DontDestroyOnLoad(travelling);
+        }
+
+        static void Scene1() { Suelo("Suelo", Vector3.zero, 400f); }
+        static void Scene2() { Suelo("Suelo", Vector3.zero, 400f); }
+        static void SceneTutorial() { Suelo("Suelo", Vector3.zero, 400f); }
+    }
+}

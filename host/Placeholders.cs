@@ -1,0 +1,68 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// Fills the asset fields that the scene's inspector would fill (textures, styles, clips,
+    /// movies, materials, prefabs) with blank placeholders named after the field.
+    /// </summary>
+    public static class Placeholders
+    {
+        /// <summary>Length given to an empty array of textures or clips.</summary>
+        public const int LargoTablas = 8;
+
+        public static void Fill(GameObject go)
+        {
+            foreach (Component c in go.GetComponentsInChildren<Component>(true)) Fill(c);
+        }
+
+        public static void Fill(Component c)
+        {
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (f.IsDefined(typeof(HideInInspector), false) || f.IsInitOnly) continue;
+                object v = f.GetValue(c);
+                Type t = f.FieldType;
+                if (t.IsArray && t.GetElementType() != typeof(GameObject) && Asset(t.GetElementType(), "x") != null && (v == null || ((Array)v).Length == 0 || ((Array)v).GetValue(0) == null))
+                {
+                    int n = v == null || ((Array)v).Length == 0 ? LargoTablas : ((Array)v).Length;
+                    Array a = Array.CreateInstance(t.GetElementType(), n);
+                    for (int i = 0; i < n; i++) a.SetValue(Asset(t.GetElementType(), f.Name + i), i);
+                    f.SetValue(c, a);
+                }
+                else if (v == null || (v is UnityEngine.Object o && !o))
+                {
+                    object nuevo = Asset(t, f.Name);
+                    if (nuevo != null) f.SetValue(c, nuevo);
+                }
+            }
+        }
+
+        public static object Asset(Type t, string name)
+        {
+            if (t == typeof(Texture2D) || t == typeof(Texture)) return new Texture2D(1, 1) { name = name };
+            if (t == typeof(MovieTexture)) return new MovieTexture { name = name };
+            if (t == typeof(AudioClip)) return new AudioClip { name = name };
+            if (t == typeof(Material)) return new Material { name = name };
+            if (t == typeof(GUIStyle))
+            {
+                GUIStyle s = new GUIStyle();
+                s.normal.background = new Texture2D(1, 1) { name = name };
+                s.hover.background = new Texture2D(1, 1) { name = name + "_hover" };
+                return s;
+            }
+            if (t == typeof(GameObject)) return Prefab(name);
+            return null;
+        }
+
+        /// <summary>A blank prefab: an empty object with a particle system, as the effects are.</summary>
+        public static GameObject Prefab(string name)
+        {
+            GameObject p = Engine.NewPrefab(name);
+            p.AddComponent<ParticleSystem>();
+            return p;
+        }
+    }
+}
