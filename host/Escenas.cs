@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Assets.Code.Camaras;
 using Assets.Code.Characters;
@@ -57,7 +58,9 @@ namespace Host
             return s;
         }
 
-        static void Scene0()
+        static void Scene0() { Nivel(Escena0); }
+
+        static void Escena0()
         {
             // ControlSistema and the players are kept across loads: a reloaded Scene0 finds them.
             if (GameObject.Find("ControlSistema") == null)
@@ -72,6 +75,14 @@ namespace Host
             GameObject characters = Objeto("Characters", Vector3.zero);
             characters.SetActive(false);
 
+            GameObject camara = Objeto("Main Camera", new Vector3(0f, 1f, -10f));
+            camara.tag = "MainCamera";
+            camara.AddComponent<Camera>();
+            camara.AddComponent<AudioSource>();
+            GameObject camaraGUI = Objeto("CamaraGUI", new Vector3(0f, 1f, -10f));
+            camaraGUI.AddComponent<Camera>();
+            camaraGUI.AddComponent<Animator>();
+
             GameObject gm = new GameObject("GameManager");
             gm.AddComponent<StateManager>();
             GameData datos = gm.AddComponent<GameData>();
@@ -79,6 +90,7 @@ namespace Host
             datos.playerSeleccInicioJuego = 1;
             datos.FonsMenu = fons;
             datos.Characters = characters;
+            datos.camaraGUI = camaraGUI.GetComponent<Camera>();
             datos.tSlotsP1 = new tipoItem[4];
             datos.tSlotsP2 = new tipoItem[4];
             datos.tSlotsP3 = new tipoItem[4];
@@ -100,8 +112,6 @@ namespace Host
             musica.tablaAudio = new AudioClip[8];
             string[] pistas = { "Menu", "Level1", "Level2", "LevelTutorial", "PantallaWin", "PantallaLost", "TravellingLevel1", "TravellingLevel2" };
             for (int i = 0; i < 8; i++) musica.tablaAudio[i] = new AudioClip { name = "tablaAudio" + i + "_" + pistas[i] };
-
-            foreach (GameObject go in Engine.AllObjects()) Placeholders.Fill(go);
         }
 
         /// <summary>Player0 (the free camera's target), the three characters and the travelling target.</summary>
@@ -138,8 +148,19 @@ namespace Host
             GameObject.DontDestroyOnLoad(travelling);
         }
 
-        static void Scene1() { Suelo("Suelo", Vector3.zero, 400f); }
-        static void Scene2() { Suelo("Suelo", Vector3.zero, 400f); }
-        static void SceneTutorial() { Suelo("Suelo", Vector3.zero, 400f); }
+        // Each level: its flow objects (Niveles.cs), what the characters act on (Interaccion.cs),
+        // and the enemies, boss, traps and world objects (Mundo.cs).
+        static void Scene1() { Nivel(() => { Nivel1(); Interaccion1(); Mundo1(); }); }
+        static void Scene2() { Nivel(() => { Nivel2(); Interaccion2(); Mundo2(); }); }
+        static void SceneTutorial() { Nivel(() => { NivelTutorial(); InteraccionTutorial(); MundoTutorial(); }); }
+
+        /// <summary>Builds a scene and gives placeholders to its new objects only: kept objects were filled when made.</summary>
+        static void Nivel(Action construir)
+        {
+            HashSet<GameObject> antes = new HashSet<GameObject>(Engine.AllObjects());
+            construir();
+            foreach (GameObject go in Engine.AllObjects())
+                if (!antes.Contains(go)) Placeholders.Fill(go);
+        }
     }
 }

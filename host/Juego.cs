@@ -110,7 +110,7 @@ namespace Host
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("state: " + Estado() + "   level: " + Application.loadedLevelName + "   music: " + Musica());
             sb.AppendLine("buttons: " + Botones());
-            foreach (string l in Engine.Log) sb.AppendLine("log: " + l);
+            foreach (var g in Engine.Log.GroupBy(l => l)) sb.AppendLine("log: " + g.Key + (g.Count() > 1 ? " (x" + g.Count() + ")" : ""));
             Engine.Log.Clear();
             if (Engine.QuitAsked) sb.AppendLine("Application.Quit asked");
             return sb.ToString().TrimEnd();

@@ -22,8 +22,14 @@ namespace Host
         {
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (f.IsDefined(typeof(HideInInspector), false) || f.IsInitOnly) continue;
+                if (f.IsInitOnly) continue;
                 object v = f.GetValue(c);
+                if (f.IsDefined(typeof(HideInInspector), false))
+                {
+                    // The engine still makes a hidden style, with nothing drawn in it.
+                    if (v == null && f.FieldType == typeof(GUIStyle)) f.SetValue(c, new GUIStyle());
+                    continue;
+                }
                 Type t = f.FieldType;
                 if (t.IsArray && t.GetElementType() != typeof(GameObject) && Asset(t.GetElementType(), "x") != null && (v == null || ((Array)v).Length == 0 || ((Array)v).GetValue(0) == null))
                 {

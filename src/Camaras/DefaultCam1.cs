@@ -263,8 +263,16 @@ namespace Assets.Code.Camaras
             targetCenter = target;
         }
 
+        /// <summary>
+        /// Marks whether scenery has pulled the camera in. Ending it puts the goal back on the
+        /// saved distance, which the 0.25 steps of the way out may have passed.
+        /// </summary>
         public void setZoomAutomatico(bool zoom)
         {
+            if (zoomAutomatico && !zoom)
+            {
+                distanciaDeseada = Mathf.Min(distanciaDeseada, distanciaAnterior);
+            }
             zoomAutomatico = zoom;
         }
 

@@ -124,8 +124,14 @@ namespace UnityEngine
         {
             MethodInfo mi = Metodo(c.GetType(), name);
             if (mi == null) return false;
+            // As in the engine, an exception in a script is logged and the frame goes on.
             try { mi.Invoke(c, mi.GetParameters().Length == 0 ? null : new[] { arg }); }
-            catch (TargetInvocationException e) { Exception x = e.InnerException; System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(x).Throw(); }
+            catch (TargetInvocationException e)
+            {
+                Exception x = e.InnerException;
+                string donde = (x.StackTrace ?? "").Split('\n').FirstOrDefault(l => l.Contains(" in ")) ?? "";
+                Log.Add("Exception: " + x.GetType().Name + ": " + x.Message + " " + donde.Trim());
+            }
             return true;
         }
 
