@@ -17,6 +17,9 @@ namespace Host
     {
         public const string Uso = "usage: mouse X Y | point X Y Z | click | rclick | dclick | key NAME | hold NAME | release NAME | wheel N | frames N | show NAME | quit";
 
+        /// <summary>Frames the start runs before the first prompt: Scene0's splash, into the intro.</summary>
+        public const int FramesArranque = 110;
+
         /// <summary>Starts the game afresh: an empty world, the scene builders, Scene0 loaded.</summary>
         public static void Iniciar()
         {

@@ -8,7 +8,8 @@ namespace Host
         public static void Main()
         {
             Juego.Iniciar();
-            Juego.Frames(1);
+            // The loading splash stays 2 s; the first prompt comes once the intro plays.
+            Juego.Frames(Juego.FramesArranque);
             Console.WriteLine(Juego.Informe());
             string linea;
             while ((linea = Console.ReadLine()) != null)

@@ -181,7 +181,9 @@ namespace UnityEngine
                     }
             Phase("LateUpdate");
             GUI.BeginFrame();
-            foreach (Event e in Input.FrameEvents().Concat(new[] { new Event { type = EventType.Repaint } }))
+            // As in the engine, OnGUI runs for the layout, for each input event, then to repaint.
+            IEnumerable<Event> eventos = new[] { new Event { type = EventType.Layout } }.Concat(Input.FrameEvents()).Concat(new[] { new Event { type = EventType.Repaint } });
+            foreach (Event e in eventos)
             {
                 Event.current = e;
                 GUI.repaint = e.type == EventType.Repaint;
