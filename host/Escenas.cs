@@ -19,7 +19,9 @@ namespace Host
     {
         public static void Registrar()
         {
-            string[] capas = { "Floor", "SubFloor", "Trampa", "BossLayer", "CabezaG4R", "Fuego", "SueloDecorado" };
+            // Trampa and Fuego sit on odd layers: the enemies use their indices as sight masks,
+            // which then take in the Default layer the players are on.
+            string[] capas = { "Floor", "Trampa", "SubFloor", "BossLayer", "CabezaG4R", "Fuego", "SueloDecorado" };
             for (int i = 0; i < capas.Length; i++) LayerMask.SetLayerName(8 + i, capas[i]);
             Engine.SceneBuilders["Scene0"] = Scene0;
             Engine.SceneBuilders["Scene1"] = Scene1;
@@ -54,7 +56,8 @@ namespace Host
         {
             GameObject s = Objeto(nombre, centro);
             s.layer = LayerMask.NameToLayer("Floor");
-            Caja(s, new Vector3(lado, 0.2f, lado), false);
+            // Its top is at the centre's height, where the characters stand.
+            Caja(s, new Vector3(lado, 0.2f, lado), false).center = new Vector3(0f, -0.1f, 0f);
             return s;
         }
 
@@ -62,13 +65,12 @@ namespace Host
 
         static void Escena0()
         {
-            // ControlSistema and the players are kept across loads: a reloaded Scene0 finds them.
+            // ControlSistema is kept across loads: a reloaded Scene0 finds it.
             if (GameObject.Find("ControlSistema") == null)
             {
                 GameObject sistema = new GameObject("ControlSistema");
                 sistema.AddComponent<StateSistema>().origen = origenLlamada.PantallaMenu;
             }
-            if (GameObject.FindGameObjectWithTag("Player1") == null) Jugadores();
 
             GameObject fons = Objeto("FonsMenu", Vector3.zero);
             fons.AddComponent<MeshRenderer>();
@@ -84,10 +86,17 @@ namespace Host
             camaraGUI.AddComponent<Animator>();
 
             GameObject gm = new GameObject("GameManager");
+            // The players live under GameManager: kept with it across level loads, and gone with it
+            // when a Restart destroys it, so the reloaded Scene0 makes them afresh. While the old
+            // manager lives (Scene0 reloaded from a level), its players stay and this copy of
+            // GameManager removes itself on Awake.
+            if (GameObject.FindGameObjectWithTag("Player1") == null) Jugadores(gm.transform);
             gm.AddComponent<StateManager>();
             GameData datos = gm.AddComponent<GameData>();
             datos.mostrarVideoInicial = true;
             datos.playerSeleccInicioJuego = 1;
+            // Level 1 opens with its travelling (PlayStateScene1_5).
+            datos.mostrarTravelling = true;
             datos.FonsMenu = fons;
             datos.Characters = characters;
             datos.camaraGUI = camaraGUI.GetComponent<Camera>();
@@ -95,9 +104,17 @@ namespace Host
             datos.tSlotsP2 = new tipoItem[4];
             datos.tSlotsP3 = new tipoItem[4];
             datos.tSlotsP3Secundary = new tipoItem[4];
-            gm.AddComponent<GameData2>();
+            // The portal effect of the level ends plays its sound (ControlSonido).
+            GameObject portal = Placeholders.Prefab("efectoFinalPortal");
+            portal.AddComponent<AudioSource>();
+            Placeholders.Fill(portal.AddComponent<ControlSonido>());
+            gm.AddComponent<GameData2>().efectoFinalPortal = portal;
             gm.AddComponent<GameDataLevel2>();
-            gm.AddComponent<GameDataTutorial>();
+            // As many hint images as the tutorial states index (PlayStateSceneTutorial_1..3).
+            GameDataTutorial tutorial = gm.AddComponent<GameDataTutorial>();
+            tutorial.tImagesTextBoxPlayer1 = new Texture2D[26];
+            tutorial.tImagesTextBoxPlayer2 = new Texture2D[34];
+            tutorial.tImagesTextBoxPlayer3 = new Texture2D[17];
             CamerasController camaras = gm.AddComponent<CamerasController>();
             string[] nombresCamaras = { "CamaraLibre", "CamaraPlayer1", "CamaraPlayer2", "CamaraPlayer3", "CamaraTravelling" };
             for (int i = 0; i < 5; i++)
@@ -107,6 +124,7 @@ namespace Host
                 camaras.Cameras[i].cameraPrefab = null;
             }
             gm.AddComponent<ControlMouse>();
+            ConfigurarRaton(gm);
             gm.AddComponent<AudioSource>().loop = true;
             ControlSonidoBackGround musica = gm.AddComponent<ControlSonidoBackGround>();
             musica.tablaAudio = new AudioClip[8];
@@ -115,37 +133,35 @@ namespace Host
         }
 
         /// <summary>Player0 (the free camera's target), the three characters and the travelling target.</summary>
-        static void Jugadores()
+        static void Jugadores(Transform gm)
         {
-            GameObject p0 = Objeto("Player0", Vector3.zero);
+            GameObject p0 = Objeto("Player0", Vector3.zero, gm);
             p0.tag = "Player0";
-            GameObject.DontDestroyOnLoad(p0);
 
             string[] nombres = { "Sasha", "Vykos", "G4R" };
             for (int i = 1; i <= 3; i++)
             {
-                GameObject p = Objeto(nombres[i - 1], new Vector3(2f * i, 0f, 0f));
+                GameObject p = Objeto(nombres[i - 1], new Vector3(2f * i, 0f, 0f), gm);
                 p.tag = "Player" + i;
                 p.AddComponent<Identidad>().id = "Player" + i;
-                CapsuleCollider cc = p.AddComponent<CapsuleCollider>();
-                cc.center = new Vector3(0f, 1f, 0f);
+                BoxCollider caja = Caja(p, new Vector3(0.8f, 2f, 0.8f), false);
+                caja.center = new Vector3(0f, 1f, 0f);
                 p.AddComponent<Rigidbody>().isKinematic = true;
                 p.AddComponent<NavMeshAgent>().speed = 3.5f;
                 p.AddComponent<Animation>();
                 p.AddComponent<AudioSource>();
+                p.AddComponent<ControlSonido>();
                 p.AddComponent<StatePlayer>();
                 p.AddComponent<AnimationController>();
                 p.AddComponent<EfectosPlayer>();
                 p.AddComponent<ControlPersonaje>();
-                GameObject cuerpo = Objeto("Cuerpo", p.transform.position, p.transform);
-                cuerpo.AddComponent<SkinnedMeshRenderer>();
-                GameObject.DontDestroyOnLoad(p);
+                EquiparJugador(p, i);
             }
 
-            GameObject travelling = Objeto("Travelling", Vector3.zero);
+            // Not named "Travelling": Scene1's travelling path has that name (PlayStateScene1_5).
+            GameObject travelling = Objeto("PlayerTravelling", Vector3.zero, gm);
             travelling.tag = "Travelling";
             travelling.AddComponent<NavMeshAgent>();
-            GameObject.DontDestroyOnLoad(travelling);
         }
 
         // Each level: its flow objects (Niveles.cs), what the characters act on (Interaccion.cs),

@@ -135,6 +135,9 @@ namespace Host
                 foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.Instance))
                     if (Simple(p.PropertyType) && p.GetIndexParameters().Length == 0 && p.DeclaringType != typeof(UnityEngine.Object) && p.DeclaringType != typeof(Component))
                         sb.Append(" " + p.Name + "=" + Texto(p.GetValue(c)));
+                    // The game's own objects (an enemy's current state) show as their kind.
+                    else if (p.PropertyType.Namespace != null && p.PropertyType.Namespace.StartsWith("Assets.") && p.PropertyType.IsClass && p.GetIndexParameters().Length == 0)
+                        sb.Append(" " + p.Name + "=" + (p.GetValue(c)?.GetType().Name ?? "null"));
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                     if (m.Name.StartsWith("get") && m.GetParameters().Length == 0 && Simple(m.ReturnType) && !m.IsSpecialName)
                         sb.Append(" " + m.Name + "()=" + Texto(m.Invoke(c, null)));

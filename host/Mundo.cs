@@ -1,12 +1,432 @@
 using UnityEngine;
+using Assets.Code.Ascensores;
+using Assets.Code.Enemigos;
+using Assets.Code.Otros;
+using Assets.Code.Otros.Trampas;
+using Assets.Code.Puentes;
+using Assets.Code.Puertas;
+using Assets.Code.Puertas2;
+using Assets.Code.PuertaTorreSpawn;
+using Assets.Code.Sonido;
+using Assets.Code.VallasElectrificadas;
+using IA = Assets.Code.Enemigos.IA;
+using JB = Assets.Code.Boss;
+using Assets.Code.Boss.Gadgets;
 
 namespace Host
 {
     // The level builders' part for enemies, boss, traps and world objects.
     public static partial class Escenas
     {
-        static void Mundo1() {  }
-        static void Mundo2() {  }
+        static void Mundo1()
+        {
+            // A guard with a spear that patrols in front of the spawn, and one with a gun beside it.
+            GameObject e1 = Enemigo("Enemigo1", IA.tipoEnemigo.Enemigo1, new Vector3(0f, 0f, 30f),
+                new[] { new Vector3(-6f, 0f, 30f), new Vector3(6f, 0f, 30f) });
+            Enemigo("Enemigo2", IA.tipoEnemigo.Enemigo2, new Vector3(30f, 0f, 30f),
+                new[] { new Vector3(24f, 0f, 30f), new Vector3(36f, 0f, 30f) });
+            GameObject spawn = Objeto("SpawnEnemigos", new Vector3(0f, 0f, 40f));
+            spawn.transform.forward = Vector3.back;
+            spawn.AddComponent<ControlSpawnEnemigos>().tEnemigos = new[] { e1 };
+
+            // East of the spawn, a row of traps each with its lever, and the gates behind them.
+            Trampas(new Vector3(12f, 0f, 10f));
+            Puertas(new Vector3(-12f, 0f, 24f));
+            Ascensor("Ascensor", new Vector3(30f, 0f, 0f), 6f);
+            Cristal("Cristal", new Vector3(-6f, 0f, 20f));
+        }
+
+        /// <summary>
+        /// A fire trap and a gas trap (both lit, driven by their levers), a spike trap on its own
+        /// cycle with its lever, and an electric fence with its lever. The characters' part may
+        /// already hold the levers (Interaccion.cs): those are reused and linked here.
+        /// </summary>
+        static void Trampas(Vector3 o)
+        {
+            GameObject fuego = Trampa("TrampaFuego", o);
+            fuego.AddComponent<ControlTrampaFuego>();
+            Palanca<AccionarPalancaTrampaFuego>("PalancaTrampaFuego", o + new Vector3(-2f, 0f, -4f), (p, t) => { p.conjutoTrampaFuego = new[] { fuego }; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+
+            GameObject gas = Trampa("TrampaGas", o + new Vector3(6f, 0f, 0f));
+            gas.AddComponent<ControlTrampaGas>();
+            Palanca<AccionarPalancaTrampaGas>("PalancaTrampaGas", o + new Vector3(4f, 0f, -4f), (p, t) => { p.conjutoTrampaGas = new[] { gas }; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+
+            GameObject puas = Trampa("TrampaPuas", o + new Vector3(12f, 0f, 0f));
+            puas.GetComponent<Animation>()["PuasArriba"].length = 0.5f;
+            puas.GetComponent<Animation>()["PuasAbajo"].length = 1.11f;
+            puas.AddComponent<ControlTrampaPuas>().tiempoEnReposo = 2f;
+            Palanca<AccionarPalancaTrampaPuas>("PalancaTrampaPuas", o + new Vector3(10f, 0f, -4f), (p, t) => { p.trampaPuas = puas; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+
+            GameObject valla = Objeto("VallaElectrica", o + new Vector3(0f, 0f, 8f));
+            valla.AddComponent<Identidad>().id = "VallaElectrica";
+            Caja(valla, new Vector3(6f, 2f, 0.4f), true).center = Vector3.up;
+            valla.AddComponent<AudioSource>();
+            valla.AddComponent<ControlSonido>();
+            valla.AddComponent<ControlVallasElectricas>();
+            Palanca<AccionarPalanacaVallasElectricas>("PalancaVallaElectrica", o + new Vector3(-4f, 0f, 6f), (p, t) => { p.vallaElectrica = new[] { valla }; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+        }
+
+        /// <summary>A trap on the Trampa layer: a trigger box, its flames or spikes and its sound.</summary>
+        static GameObject Trampa(string id, Vector3 posicion)
+        {
+            GameObject t = Objeto(id, posicion);
+            t.layer = LayerMask.NameToLayer("Trampa");
+            t.AddComponent<Identidad>().id = id;
+            Caja(t, new Vector3(2f, 2f, 2f), true).center = Vector3.up;
+            t.AddComponent<Animation>();
+            t.AddComponent<AudioSource>();
+            t.AddComponent<ControlSonido>();
+            for (int i = 0; i < 2; i++) Objeto("Unidad" + i, posicion + new Vector3(i - 0.5f, 0f, 0f), t.transform).AddComponent<ParticleSystem>();
+            return t;
+        }
+
+        /// <summary>
+        /// A lever the characters click (its Identidad), with its animation, sound and the point
+        /// they stand on to pull it; one of that name already built (Interaccion.cs) is reused.
+        /// Then it is linked to what it drives and to that point.
+        /// </summary>
+        static T Palanca<T>(string id, Vector3 posicion, System.Action<T, Transform> enlazar) where T : Component
+        {
+            GameObject p = GameObject.Find(id);
+            if (p == null)
+            {
+                p = Objeto(id, posicion);
+                p.AddComponent<Identidad>().id = id;
+                Caja(p, new Vector3(0.6f, 1.4f, 0.6f), false).center = Vector3.up * 0.7f;
+                p.AddComponent<Animation>();
+                p.AddComponent<AudioSource>();
+                p.AddComponent<ControlSonido>();
+            }
+            Transform puesto = p.transform.Find("PosicionAccion");
+            if (puesto == null) puesto = Objeto("PosicionAccion", p.transform.position + new Vector3(0f, 0f, -1f), p.transform).transform;
+            T c = Con<T>(p);
+            enlazar(c, puesto);
+            return c;
+        }
+
+        /// <summary>
+        /// The gates: a sliding door on its lever (ControlPuerta), a key door with its two orbs
+        /// (ControlPuerta2), and the spawn-tower doors that open for whoever stands in them.
+        /// </summary>
+        static void Puertas(Vector3 o)
+        {
+            GameObject puerta = Objeto("Puerta", o);
+            puerta.AddComponent<MeshRenderer>();
+            Caja(puerta, new Vector3(3f, 3f, 0.3f), false).center = Vector3.up * 1.5f;
+            ControlPuerta cp = puerta.AddComponent<ControlPuerta>();
+            // It opens sliding backward 3 units (the script's "cerrada" end), and closes back.
+            cp.limitePosicionCerrada = Objeto("LimitePuertaAbierta", o + new Vector3(0f, 0f, -3f)).transform;
+            cp.limitePosicionAbierta = Objeto("LimitePuertaCerrada", o).transform;
+            Palanca<InteraccionPuerta>("PalancaPuerta", o + new Vector3(3f, 0f, -2f), (p, t) => { p.puerta = puerta; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+
+            GameObject puerta2 = Objeto("Puerta2", o + new Vector3(-8f, 0f, 0f));
+            puerta2.AddComponent<Animation>();
+            Caja(puerta2, new Vector3(3f, 3f, 3f), true).center = Vector3.up * 1.5f;
+            puerta2.AddComponent<AudioSource>();
+            puerta2.AddComponent<ControlSonido>();
+            puerta2.AddComponent<ControlPuerta2>();
+            InteraccionPuerta2 cerradura = Palanca<InteraccionPuerta2>("Cerradura", o + new Vector3(-5f, 0f, -2f), (p, t) => { p.puerta = puerta2; if (p.posicionPonerLlave == null) p.posicionPonerLlave = t; });
+            if (cerradura.orb == null)
+            {
+                cerradura.necesitaLlave = true;
+                cerradura.orb = Objeto("Orb", o + new Vector3(-6f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
+                cerradura.orb1 = Objeto("Orb1", o + new Vector3(-10f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
+            }
+
+            GameObject torre = Objeto("PuertaTorreSpawn", o + new Vector3(-16f, 0f, 0f));
+            torre.AddComponent<Animation>();
+            Caja(torre, new Vector3(3f, 3f, 3f), true).center = Vector3.up * 1.5f;
+            torre.AddComponent<ControlPuertaTorreSpawn>();
+
+            GameObject torre2 = Objeto("PuertaTorreSpawn2", o + new Vector3(-24f, 0f, 0f));
+            torre2.AddComponent<Animation>();
+            Caja(torre2, new Vector3(3f, 3f, 3f), true).center = Vector3.up * 1.5f;
+            ControlPuertaTorreSpawn2 c2 = torre2.AddComponent<ControlPuertaTorreSpawn2>();
+            c2.puertaIzquierda = Objeto("PuertaIzquierda", torre2.transform.position + new Vector3(-0.75f, 0f, 0f), torre2.transform);
+            c2.puertaDerecha = Objeto("PuertaDerecha", torre2.transform.position + new Vector3(0.75f, 0f, 0f), torre2.transform);
+
+            GameObject puente = Objeto("Puente", o + new Vector3(0f, 0f, 8f));
+            puente.AddComponent<MeshRenderer>();
+            Caja(puente, new Vector3(3f, 0.3f, 6f), false);
+            ControlPuente pt = puente.AddComponent<ControlPuente>();
+            pt.limitePosicion1 = Objeto("LimitePuente1", puente.transform.position).transform;
+            pt.limitePosicion2 = Objeto("LimitePuente2", puente.transform.position + new Vector3(0f, 0f, -6f)).transform;
+            pt.prohibidoPasar = Objeto("ProhibidoPasar", puente.transform.position + new Vector3(0f, 0f, -6f)).AddComponent<NavMeshObstacle>();
+            Palanca<InteraccionPuente>("PalancaPuente", o + new Vector3(3f, 0f, 6f), (p, t) => { p.puente = puente; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+        }
+
+        /// <summary>An elevator: a platform that carries whoever stands on it between two heights, and its lever.</summary>
+        static void Ascensor(string nombre, Vector3 o, float altura)
+        {
+            GameObject a = Objeto(nombre, o);
+            Caja(a, new Vector3(3f, 1f, 3f), true).center = Vector3.up * 0.5f;
+            a.AddComponent<AudioSource>();
+            a.AddComponent<ControlSonido>();
+            ControlPlataformas c = a.AddComponent<ControlPlataformas>();
+            c.posicionInicial = ControlPlataformas.posicionAscensor.Abajo;
+            c.plataforma = a.transform;
+            c.posicion1 = Objeto("PosicionAbajo", o).transform;
+            c.posicion2 = Objeto("PosicionArriba", o + Vector3.up * altura).transform;
+            c.limitePlataforma = Objeto("LimitePlataforma", o);
+            c.limitePlataforma.AddComponent<NavMeshObstacle>();
+            c.tVarandillasInferiores = new[] { Objeto("Varandilla", o + new Vector3(0f, 0f, -1.5f)) };
+            c.tVarandillasInferiores[0].AddComponent<NavMeshObstacle>();
+            Palanca<AccionarPalanacaAscensor>("PalancaAscensor", o + new Vector3(-3f, 0f, 0f), (p, t) => { p.plataforma = a; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+        }
+
+        /// <summary>A crystal: hit by a missile, the mace or a bullet it bursts and throws back whoever stands by it.</summary>
+        static GameObject Cristal(string nombre, Vector3 posicion)
+        {
+            GameObject c = Objeto(nombre, posicion + Vector3.up);
+            c.AddComponent<Identidad>().id = "Cristal";
+            SphereCollider s = c.AddComponent<SphereCollider>();
+            s.isTrigger = true;
+            c.AddComponent<Animation>();
+            c.AddComponent<AudioSource>();
+            c.AddComponent<ControlSonido>();
+            c.AddComponent<ControlCristal>().tiempoRegeneracion = 5f;
+            return c;
+        }
+
+        static void Mundo2()
+        {
+            GameObject boss = GameObject.FindGameObjectWithTag("Boss");
+            if (boss != null) Artilugios(boss);
+            // Crystals that stun the boss when they burst beside it, and columns its mace breaks.
+            Cristal("CristalBoss1", new Vector3(-1f, 0f, 37f));
+            Cristal("CristalBoss2", new Vector3(5f, 0f, 37f));
+            Columna("Columna1", new Vector3(-8f, 0f, 45f), tipoColumna.Media);
+            Columna("Columna2", new Vector3(12f, 0f, 45f), tipoColumna.Top);
+        }
+
+        /// <summary>
+        /// What the boss the level flow builds (Niveles.cs: Boss tag, NPCController, StateEnemy,
+        /// sound) needs to fight: its eyes and mace points, the flamethrower, the mace, the
+        /// knock-back blast, the missile detection field, the two energy balls, the gas areas and
+        /// the foot smoke (Boss EfectosEnemy), its clips and its patrol.
+        /// </summary>
+        static void Artilugios(GameObject boss)
+        {
+            Vector3 o = boss.transform.position;
+            boss.transform.forward = Vector3.back;
+            Con<Identidad>(boss).id = "Boss";
+            Animation an = Con<Animation>(boss);
+            an["Intro"].length = 3f;
+            an["AtaqueFuego"].length = 2f;
+            an["AtaqueVertical"].length = 2f;
+            an["AtaqueHorizontalBajo"].length = 1.5f;
+            an["AtaqueHorizontalMedio"].length = 1.5f;
+            an["Proteccion"].length = 1.5f;
+            Con<NavMeshAgent>(boss).speed = 3f;
+            Con<JB.AnimationEnemigosController>(boss);
+            JB.EfectosEnemy ef = Con<JB.EfectosEnemy>(boss);
+
+            JB.IA.NPCController npc = boss.GetComponent<JB.IA.NPCController>();
+            npc.anguloVision = 120;
+            npc.distanciaVision = 20;
+            npc.speedPatrol = 3f;
+            npc.tipPatrulla = JB.IA.TipoPatrulla.PredeterminadaInverso;
+            npc.pointListPatrol = new[] { Objeto("PuntoPatrullaBoss1", o + new Vector3(-4f, 0f, 0f)), Objeto("PuntoPatrullaBoss2", o + new Vector3(4f, 0f, 0f)) };
+            npc.timeWaitPointPatrol = new[] { 2f, 2f };
+            npc.origenVisor = Objeto("OrigenVisor", o + new Vector3(0f, 3.5f, -1.2f), boss.transform);
+            npc.origenGolpeMazoVertical = Objeto("OrigenGolpeMazo", o + new Vector3(0f, 1f, -3f), boss.transform);
+
+            // The flame reaches 10 units ahead: its capsule lies along the boss's forward.
+            GameObject llamas = Objeto("LanzaLlamas", o + new Vector3(0f, 1.5f, -5f), boss.transform);
+            llamas.transform.up = Vector3.back;
+            CapsuleCollider cl = llamas.AddComponent<CapsuleCollider>();
+            cl.isTrigger = true;
+            cl.radius = 1.5f;
+            cl.height = 10f;
+            cl.enabled = false;
+            Objeto("Llamas", llamas.transform.position, llamas.transform).AddComponent<ParticleSystem>();
+            // The flame's aim starts inside its own capsule, as a ray does not hit what it starts in.
+            llamas.AddComponent<ControlLanzaLlamas>().origenLanzallamas = Objeto("OrigenLanzaLlamas", o + new Vector3(0f, 1.5f, -1.5f), llamas.transform).transform;
+            ef.efectoLanzaLlamas = llamas;
+
+            // The mace sweeps from 1.5 to 5.5 units ahead.
+            GameObject mazo = Objeto("Mazo", o + new Vector3(0f, 1f, -3.5f), boss.transform);
+            mazo.AddComponent<Identidad>().id = "Mazo";
+            CapsuleCollider cm = mazo.AddComponent<CapsuleCollider>();
+            cm.isTrigger = true;
+            cm.radius = 2f;
+            cm.height = 4f;
+            cm.enabled = false;
+            mazo.AddComponent<ControlMazo>().posicionBoss = boss.transform;
+            ef.controlDelMazo = mazo;
+
+            GameObject golpe = Engine.NewPrefab("KnockBackBoss");
+            golpe.AddComponent<SphereCollider>().isTrigger = true;
+            golpe.GetComponent<SphereCollider>().radius = 3f;
+            golpe.AddComponent<ParticleSystem>();
+            golpe.AddComponent<KnockBackBoss>();
+            golpe.AddComponent<ControlKnockBackBoss>();
+            ef.efectoknockBackBoss = golpe;
+
+            ef.limitadorNavegacion = Objeto("LimitadorNavegacion", o, boss.transform);
+            NavMeshObstacle limite = ef.limitadorNavegacion.AddComponent<NavMeshObstacle>();
+            limite.enabled = false;
+
+            GameObject campo = Objeto("CampoDeteccionAtaques", o + Vector3.up * 2f, boss.transform);
+            campo.AddComponent<Identidad>().id = "AreaDeteccionBoss";
+            SphereCollider sc = campo.AddComponent<SphereCollider>();
+            sc.isTrigger = true;
+            sc.radius = 6f;
+            campo.AddComponent<ControlDeteccionAtaques>();
+            ef.campoDeteccionAtaques = campo;
+
+            ef.bolaEnergia1 = Bola("BolaEnergia1", boss, o + new Vector3(-1f, 2f, 1f));
+            ef.bolaEnergia2 = Bola("BolaEnergia2", boss, o + new Vector3(1f, 2f, 1f));
+            ef.areaGas1 = AreaGas(ef.areaGas1, "AreaGas1", boss, o, 4f);
+            ef.areaGas2 = AreaGas(ef.areaGas2, "AreaGas2", boss, o, 8f);
+            ef.efectHumoCentral = Objeto("HumoCentral", o, boss.transform);
+            ef.efectHumoPieIzquierdo = Objeto("HumoPieIzquierdo", o + Vector3.left, boss.transform);
+            ef.efectHumoPieDerecho = Objeto("HumoPieDerecho", o + Vector3.right, boss.transform);
+            foreach (GameObject h in new[] { ef.efectHumoCentral, ef.efectHumoPieIzquierdo, ef.efectHumoPieDerecho }) h.AddComponent<ParticleSystem>();
+            Placeholders.Fill(golpe);
+        }
+
+        /// <summary>An energy ball on the boss's back, takeable (its trigger on) while the boss sits beaten.</summary>
+        static GameObject Bola(string nombre, GameObject boss, Vector3 posicion)
+        {
+            GameObject b = Objeto(nombre, posicion, boss.transform);
+            b.AddComponent<Identidad>().id = "BolaEnergiaBoss";
+            SphereCollider s = b.AddComponent<SphereCollider>();
+            s.isTrigger = true;
+            s.enabled = false;
+            ControlBolaEnergiaBoss c = b.AddComponent<ControlBolaEnergiaBoss>();
+            c.meshBall = Objeto("Mesh", posicion, b.transform);
+            c.meshBall.AddComponent<SkinnedMeshRenderer>();
+            c.posicionInteraccion = Objeto("PosicionInteraccion", posicion + new Vector3(0f, -2f, 2f), b.transform).transform;
+            c.boss = boss;
+            return b;
+        }
+
+        /// <summary>A gas area round the boss that drains the players standing in it.</summary>
+        static GameObject AreaGas(GameObject g, string nombre, GameObject boss, Vector3 centro, float lado)
+        {
+            if (g == null)
+            {
+                g = Objeto(nombre, centro, boss.transform);
+                Objeto("Gas", centro, g.transform).AddComponent<ParticleSystem>();
+            }
+            g.transform.localScale = new Vector3(lado, 2f, lado);
+            Con<MeshCollider>(g).isTrigger = true;
+            Con<ControlGas>(g);
+            return g;
+        }
+
+        /// <summary>A column the boss's mace breaks.</summary>
+        static GameObject Columna(string nombre, Vector3 posicion, tipoColumna tipo)
+        {
+            GameObject c = Objeto(nombre, posicion);
+            CapsuleCollider cc = c.AddComponent<CapsuleCollider>();
+            cc.center = Vector3.up;
+            cc.height = 4f;
+            c.AddComponent<Animation>();
+            c.AddComponent<AudioSource>();
+            c.AddComponent<ControlSonido>();
+            c.AddComponent<ControlColumna>().tipo = tipo;
+            return c;
+        }
         static void MundoTutorial() {  }
+
+        /// <summary>
+        /// An enemy as the level's prefabs are: tagged Enemy, its first child the point its shots
+        /// leave from, the effect children its states look up by Identidad, and its patrol points.
+        /// </summary>
+        static GameObject Enemigo(string nombre, IA.tipoEnemigo tipo, Vector3 posicion, Vector3[] puntos)
+        {
+            GameObject e = Objeto(nombre, posicion);
+            e.tag = "Enemy";
+            e.transform.forward = Vector3.back;
+            GameObject origen = Objeto("OrigenDisparo", posicion + new Vector3(0f, 1.2f, 0.5f), e.transform);
+            foreach (string id in new[] { "EfectoBurn", "EfectoLove", "EfectoFinalKnockBack", "EfectoEstelaKnockBack" })
+            {
+                GameObject ef = Objeto(id, posicion + Vector3.up, e.transform);
+                ef.AddComponent<Identidad>().id = id;
+                ef.AddComponent<ParticleSystem>();
+            }
+            GameObject signo = Objeto("SignoExclamacion", posicion + Vector3.up * 2.5f, e.transform);
+            signo.SetActive(false);
+
+            e.AddComponent<Identidad>().id = "Enemigo";
+            BoxCollider caja = Caja(e, new Vector3(0.8f, 2f, 0.8f), false);
+            caja.center = new Vector3(0f, 1f, 0f);
+            e.AddComponent<Rigidbody>().isKinematic = true;
+            e.AddComponent<NavMeshAgent>().speed = 2f;
+            Animation an = e.AddComponent<Animation>();
+            // Clip lengths as the models' clips: the states act at fractions of them.
+            an["Attack"].length = 1.2f;
+            an["Shoot"].length = 1.2f;
+            an["Die"].length = 2f;
+            e.AddComponent<AudioSource>();
+            e.AddComponent<ControlSonido>();
+            e.AddComponent<StateEnemy>().tiempoRespawn = 5;
+            e.AddComponent<AnimationEnemigosController>();
+            EfectosEnemy ef2 = e.AddComponent<EfectosEnemy>();
+            ef2.tipoItemRegalo = tipoItem.Bottle;
+            ef2.itemRegalo = PrefabRecogible("ItemBottle", null);
+            ef2.efectoSignoExclamacion = signo;
+            ef2.espirituEnemigo = Espiritu();
+
+            IA.NPCController npc = e.AddComponent<IA.NPCController>();
+            npc.TipoEnem = tipo;
+            npc.speedPatrol = 2f;
+            npc.anguloVision = 90;
+            npc.distanciaVision = 10;
+            npc.tipPatrulla = IA.TipoPatrulla.PredeterminadaInverso;
+            GameObject ruta = Objeto("Ruta" + nombre, posicion);
+            npc.pointListPatrol = new GameObject[puntos.Length];
+            npc.timeWaitPointPatrol = new float[puntos.Length];
+            for (int i = 0; i < puntos.Length; i++)
+            {
+                npc.pointListPatrol[i] = Objeto("Punto" + i, puntos[i], ruta.transform);
+                npc.timeWaitPointPatrol[i] = 1f;
+            }
+            npc.pointListEscape = new[] { Objeto("Escape", posicion + new Vector3(0f, 0f, 12f), ruta.transform).transform };
+            npc.pointListLost = new[] { Objeto("Perdido", posicion + new Vector3(0f, 0f, 6f), ruta.transform).transform };
+            npc.origenShooter = origen;
+            npc.tipoBullet = 1;
+            npc.Bullet = Bala();
+            return e;
+        }
+
+        /// <summary>Puts a prefab's part under it (a prefab's parts stay out of the scene too).</summary>
+        static GameObject Hijo(GameObject parte, GameObject padre)
+        {
+            parte.transform.parent = padre.transform;
+            parte.transform.localPosition = Vector3.zero;
+            return parte;
+        }
+
+        /// <summary>The spirit a dead enemy releases; it rises and leaves a puff with its sound.</summary>
+        static GameObject Espiritu()
+        {
+            GameObject p = Engine.NewPrefab("EspirituEnemigo");
+            p.AddComponent<MeshRenderer>();
+            ControlEspirituEnemigo c = p.AddComponent<ControlEspirituEnemigo>();
+            c.efectPuffFinal = Engine.NewPrefab("PuffFinal");
+            c.efectPuffFinal.AddComponent<AudioSource>();
+            c.efectPuffFinal.AddComponent<ControlSonido>();
+            Placeholders.Fill(p);
+            Placeholders.Fill(c.efectPuffFinal);
+            return p;
+        }
+
+        /// <summary>The ranged enemy's shot: a bullet with its trail and sound.</summary>
+        static GameObject Bala()
+        {
+            GameObject p = Engine.NewPrefab("Bullet");
+            p.AddComponent<Identidad>().id = "Bullet";
+            Caja(p, new Vector3(0.2f, 0.2f, 0.2f), true);
+            p.AddComponent<MeshRenderer>();
+            p.AddComponent<AudioSource>();
+            p.AddComponent<Assets.Code.Audio.AudioControllerBullet>();
+            Hijo(Engine.NewPrefab("Estela"), p).AddComponent<ParticleSystem>();
+            p.AddComponent<Bullet>();
+            Placeholders.Fill(p);
+            return p;
+        }
     }
 }

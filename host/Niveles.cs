@@ -1,12 +1,225 @@
 using UnityEngine;
+using Assets.Code.Boss;
+using Assets.Code.Camaras;
+using Assets.Code.Otros;
+using Assets.Code.Otros.Level2.Controles;
+using Assets.Code.Sonido;
+using Assets.Code.Tutorial;
 
 namespace Host
 {
-    // The level builders' part for the levels flow (tutorial, level 1, level 2).
+    // The level builders' part for the levels flow (tutorial, level 1, level 2): spawn points,
+    // travelling paths, the end platform, the level 2 controls and the tutorial islands and arrows.
     public static partial class Escenas
     {
-        static void Nivel1() { Suelo("Suelo", Vector3.zero, 400f); }
-        static void Nivel2() { Suelo("Suelo", Vector3.zero, 400f); }
-        static void NivelTutorial() { Suelo("Suelo", Vector3.zero, 400f); }
+        /// <summary>Level 1: the players start at the origin, the end platform lies 20 units west (away from the guards).</summary>
+        static void Nivel1()
+        {
+            Suelo("Suelo", Vector3.zero, 400f);
+            Puntos("SpawnPlayer", new Vector3(0f, 0f, 0f), new Vector3(2f, 0f, 0f), new Vector3(4f, 0f, 0f));
+
+            // The intro travelling: a loop over the level that ends back at the start.
+            Recorrido("Travelling", 1f, 1000f, new Vector3(2f, 0f, -10f), new Vector3(2f, 0f, 10f), new Vector3(20f, 0f, 20f),
+                new Vector3(20f, 0f, 40f), new Vector3(2f, 0f, 40f), new Vector3(2f, 0f, 30f), new Vector3(2f, 0f, 0f));
+            Recorrido("TravellingFinal", 1f, 1000f, new Vector3(-20f, 0f, 14f), new Vector3(-20f, 0f, 8f));
+
+            GameObject plataforma = Zona("PlataformaFinal", new Vector3(-20f, 0f, 10f), new Vector3(8f, 2f, 8f));
+            plataforma.AddComponent<MeshRenderer>();
+            plataforma.AddComponent<ControlFinalNivel>();
+            Puntos("DestinoFinalPortalPlayer", new Vector3(-22f, 0f, 13f), new Vector3(-20f, 0f, 13f), new Vector3(-18f, 0f, 13f));
+        }
+
+        /// <summary>
+        /// Level 2: the players start at the south end and run their paths north; control1 lies
+        /// ahead of player 1's last path point, the boss further north.
+        /// </summary>
+        static void Nivel2()
+        {
+            Suelo("Suelo", Vector3.zero, 400f);
+            Puntos("SpawnPlayer", new Vector3(0f, 0f, 0f), new Vector3(2f, 0f, 0f), new Vector3(4f, 0f, 0f));
+            for (int i = 1; i <= 3; i++)
+            {
+                GameObject t = Objeto("TrayectoriaPlayer" + i, Vector3.zero);
+                Objeto("Punto1", new Vector3(2f * (i - 1), 0f, 5f), t.transform);
+                Objeto("Punto2", new Vector3(2f * (i - 1), 0f, 10f), t.transform);
+            }
+
+            // The players start running their paths once the camera passes point 15: the last
+            // points look on while they run.
+            Vector3[] inicial = new Vector3[19];
+            for (int i = 0; i < inicial.Length; i++) inicial[i] = new Vector3(i % 2 == 0 ? -10f : 14f, 0f, 3f * i);
+            GameObject recorrido = Recorrido("TravellingInicial", 0.2f, 40f, inicial);
+            for (int i = 16; i < inicial.Length; i++) recorrido.transform.GetChild(i).GetComponent<ControlTravelling>().tiempoEspera = 1.5f;
+            Recorrido("TravellingPreparacion", 0.5f, 20f, new Vector3(2f, 0f, 20f), new Vector3(2f, 0f, 8f));
+
+            Zona("control1", new Vector3(0f, 0f, 20f), new Vector3(4f, 2f, 4f)).AddComponent<control1>();
+            GameObject flecha = Objeto("Flecha1", new Vector3(0f, 2f, 20f));
+            flecha.AddComponent<MeshRenderer>();
+            flecha.AddComponent<controlFlecha>();
+
+            Jefe(new Vector3(2f, 0f, 40f));
+        }
+
+        /// <summary>
+        /// The Boss-tagged boss, with only what the level 2 flow reads: its state machine
+        /// (NPCController, one patrol point), StateEnemy, its sounds, animations and effects, and
+        /// the bullet spawn as first child. The boss's fight (Mundo.cs) may give it more.
+        /// </summary>
+        static GameObject Jefe(Vector3 posicion)
+        {
+            GameObject jefe = Objeto("Boss", posicion);
+            jefe.tag = "Boss";
+            Objeto("SpawnBalas", posicion + Vector3.up * 2f, jefe.transform);
+            Caja(jefe, new Vector3(2f, 4f, 2f), false).center = Vector3.up * 2f;
+            jefe.AddComponent<NavMeshAgent>();
+            jefe.AddComponent<Animation>();
+            jefe.AddComponent<AudioSource>();
+            jefe.AddComponent<ControlSonido>();
+            jefe.AddComponent<StateEnemy>();
+            jefe.AddComponent<AnimationEnemigosController>();
+            EfectosEnemy efectos = jefe.AddComponent<EfectosEnemy>();
+            for (int i = 1; i <= 2; i++)
+            {
+                GameObject gas = Objeto("AreaGas" + i, posicion, jefe.transform);
+                gas.AddComponent<ParticleSystem>();
+                gas.AddComponent<MeshCollider>().isTrigger = true;
+                if (i == 1) efectos.areaGas1 = gas; else efectos.areaGas2 = gas;
+            }
+            var npc = jefe.AddComponent<Assets.Code.Boss.IA.NPCController>();
+            npc.origenVisor = jefe.transform.GetChild(0).gameObject;
+            npc.pointListPatrol = new[] { Objeto("PuntoPatrullaBoss", posicion) };
+            npc.timeWaitPointPatrol = new[] { 1f };
+            npc.pointListEscape = new Transform[0];
+            npc.pointListLost = new Transform[0];
+            return jefe;
+        }
+
+        /// <summary>
+        /// The tutorial: one lane a character, from its spawn along the way its camera first looks
+        /// (PlayStateSceneTutorial_1..3: Sasha 0°, Vykos 240°, G4R 335°): islands at 0, 6 and 12
+        /// units, its final island at 18, its final spawn at 26 and its portal at 29.
+        /// </summary>
+        static void NivelTutorial()
+        {
+            Suelo("Suelo", Vector3.zero, 400f);
+            Vector3[] inicio = { new Vector3(0f, 0f, 0f), new Vector3(40f, 0f, 0f), new Vector3(80f, 0f, 0f) };
+            float[] angulo = { 0f, 240f, 335f };
+            Vector3[] rumbo = new Vector3[3];
+            for (int i = 0; i < 3; i++) rumbo[i] = Quaternion.Euler(0f, angulo[i], 0f) * Vector3.forward;
+            Puntos("SpawnPlayer", inicio);
+            Puntos("SpawnFinalPlayer", inicio[0] + rumbo[0] * 26f, inicio[1] + rumbo[1] * 26f, inicio[2] + rumbo[2] * 26f);
+            Puntos("DestinoFinalPortalPlayer", inicio[0] + rumbo[0] * 29f, inicio[1] + rumbo[1] * 29f, inicio[2] + rumbo[2] * 29f);
+
+            // Travellings: 1 from Sasha's end to Vykos' start and 2 from Vykos' end to G4R's start,
+            // each leaving the camera at the next character's angle; 0 over the portals; 3 over
+            // Vykos' Hamelin island.
+            Recorrido("TravellingTipo1", 0.5f, 1000f, inicio[0] + rumbo[0] * 22f, inicio[1]).transform.GetChild(1).GetComponent<ControlTravelling>().anguloRotacionParado = angulo[1];
+            Recorrido("TravellingTipo2", 0.5f, 1000f, inicio[1] + rumbo[1] * 22f, inicio[2]).transform.GetChild(1).GetComponent<ControlTravelling>().anguloRotacionParado = angulo[2];
+            Recorrido("TravellingTipo0", 1f, 1000f, inicio[2] + rumbo[2] * 22f, inicio[2] + rumbo[2] * 30f);
+            Recorrido("TravellingTipo3", 0.5f, 20f, inicio[1] + rumbo[1] * 12f + Vector3.right * 6f, inicio[1] + rumbo[1] * 16f);
+
+            // Each island shows the arrows its hint reads (PlayStateSceneTutorial_1..3) and hides
+            // those of the island before; the last one also shows the arrow to the final island.
+            GameObject[] sasha = Flechas("FlechasSasha", inicio[0], 19);
+            Carril(1, inicio[0], rumbo[0], sasha, new[] { 1, 2, 3 }, new[] { new[] { 1 }, new[] { 3 }, new[] { 4 } }, 18);
+            GameObject[] vykos = Flechas("FlechasVykos", inicio[1], 28);
+            Carril(2, inicio[1], rumbo[1], vykos, new[] { 1, 2, 16 }, new[] { new[] { 0 }, new[] { 1 }, new[] { 18 } }, 27);
+            GameObject[] g4r = Flechas("FlechasG4R", inicio[2], 15);
+            Carril(3, inicio[2], rumbo[2], g4r, new[] { 1, 2, 3 }, new[] { new[] { 0 }, new[] { 1, 2 }, new[] { 5 } }, 14);
+
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject final = Zona("IslaFinalPlayer" + (i + 1), inicio[i] + rumbo[i] * 18f, new Vector3(4f, 2f, 4f));
+                ControlIslaFinalTutorial c = final.AddComponent<ControlIslaFinalTutorial>();
+                c.flechaPlayer1 = sasha[18];
+                c.flechaPlayer2 = vykos[27];
+                c.flechaPlayer3 = g4r[14];
+            }
+        }
+
+        /// <summary>
+        /// A character's lane of islands IslaPlayerN_1..3, 6 units apart from its spawn along
+        /// rumbo, each with its idIsla and the arrows it shows.
+        /// </summary>
+        static void Carril(int player, Vector3 inicio, Vector3 rumbo, GameObject[] flechas, int[] ids, int[][] mostrar, int flechaFinal)
+        {
+            GameObject[] anteriores = new GameObject[0];
+            for (int i = 0; i < ids.Length; i++)
+            {
+                GameObject isla = Zona("IslaPlayer" + player + "_" + (i + 1), inicio + rumbo * (6f * i), new Vector3(4f, 2f, 4f));
+                ControlIslaTutorial c = isla.AddComponent<ControlIslaTutorial>();
+                c.idIsla = ids[i];
+                c.playerPropietario = player;
+                c.tFlechasOcultarAlEntrar = anteriores;
+                bool ultima = i == ids.Length - 1;
+                c.tFlechasMostrarAlEntrar = new GameObject[mostrar[i].Length + (ultima ? 1 : 0)];
+                for (int k = 0; k < mostrar[i].Length; k++)
+                {
+                    c.tFlechasMostrarAlEntrar[k] = flechas[mostrar[i][k]];
+                    flechas[mostrar[i][k]].transform.position = inicio + rumbo * (6f * i + 3f) + Vector3.up;
+                }
+                if (ultima)
+                {
+                    c.tFlechasMostrarAlEntrar[mostrar[i].Length] = flechas[flechaFinal];
+                    flechas[flechaFinal].transform.position = inicio + rumbo * 18f + Vector3.up;
+                }
+                c.tFlechasOcultarAlSalir = new GameObject[0];
+                c.tFlechasMostrarAlSalir = new GameObject[0];
+                anteriores = c.tFlechasMostrarAlEntrar;
+            }
+        }
+
+        /// <summary>A group of tutorial arrows with idFlecha 0..n-1, each a model of type Tipo1, set aside from the lane.</summary>
+        static GameObject[] Flechas(string grupo, Vector3 junto, int n)
+        {
+            GameObject padre = Objeto(grupo, junto);
+            GameObject[] flechas = new GameObject[n];
+            for (int i = 0; i < n; i++)
+            {
+                flechas[i] = Objeto("Flecha" + i, junto + new Vector3(-8f, 1f, i), padre.transform);
+                ControlFlechaTutorial f = flechas[i].AddComponent<ControlFlechaTutorial>();
+                f.idFlecha = i;
+                f.tipoFlecha = TipoFlecha.Tipo1;
+                GameObject modelo = Objeto("Modelo", flechas[i].transform.position, flechas[i].transform);
+                modelo.AddComponent<MeshRenderer>();
+                modelo.AddComponent<IdTipoFlecha>().tipo = TipoFlecha.Tipo1;
+            }
+            return flechas;
+        }
+
+        /// <summary>A trigger volume on the Ignore Raycast layer, so that clicks reach the ground through it.</summary>
+        static GameObject Zona(string nombre, Vector3 posicion, Vector3 tamano)
+        {
+            GameObject z = Objeto(nombre, posicion);
+            z.layer = LayerMask.NameToLayer("Ignore Raycast");
+            Caja(z, tamano, true);
+            return z;
+        }
+
+        /// <summary>Points named prefix1..3 (SpawnPlayer1, ...).</summary>
+        static void Puntos(string prefijo, params Vector3[] posiciones)
+        {
+            for (int i = 0; i < posiciones.Length; i++) Objeto(prefijo + (i + 1), posiciones[i]);
+        }
+
+        /// <summary>
+        /// A travelling path: children with ControlTravelling in order, each waiting espera seconds,
+        /// moving at velocidad (1000: the state's default), camera angle and distance unchanged (1000).
+        /// </summary>
+        static GameObject Recorrido(string nombre, float espera, float velocidad, params Vector3[] puntos)
+        {
+            GameObject r = Objeto(nombre, puntos[0]);
+            for (int i = 0; i < puntos.Length; i++)
+            {
+                ControlTravelling t = Objeto("Punto" + i, puntos[i], r.transform).AddComponent<ControlTravelling>();
+                t.tiempoEspera = espera;
+                t.velocidadMovimiento = velocidad;
+                t.distanciaParado = 1000f;
+                t.anguloRotacionParado = 1000f;
+                t.distanciaMovimiento = 1000f;
+                t.anguloRotacionMovimento = 1000f;
+            }
+            return r;
+        }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -26,8 +28,9 @@ namespace Host
                 object v = f.GetValue(c);
                 if (f.IsDefined(typeof(HideInInspector), false))
                 {
-                    // The engine still makes a hidden style, with nothing drawn in it.
+                    // The engine still makes a hidden style, with nothing drawn in it, and an empty array.
                     if (v == null && f.FieldType == typeof(GUIStyle)) f.SetValue(c, new GUIStyle());
+                    if (v == null && f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                     continue;
                 }
                 Type t = f.FieldType;
@@ -37,6 +40,14 @@ namespace Host
                     Array a = Array.CreateInstance(t.GetElementType(), n);
                     for (int i = 0; i < n; i++) a.SetValue(Asset(t.GetElementType(), f.Name + i), i);
                     f.SetValue(c, a);
+                }
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && t.GetGenericArguments()[0] != typeof(GameObject)
+                         && Asset(t.GetGenericArguments()[0], "x") != null && (v == null || ((IList)v).Count == 0))
+                {
+                    // A list of textures (one per item count) gets LargoTablas placeholders too.
+                    IList l = (IList)Activator.CreateInstance(t);
+                    for (int i = 0; i < LargoTablas; i++) l.Add(Asset(t.GetGenericArguments()[0], f.Name + i));
+                    f.SetValue(c, l);
                 }
                 else if (v == null || (v is UnityEngine.Object o && !o))
                 {

@@ -190,8 +190,6 @@ namespace Assets.Code.States
 							controlTiempo2 = 0;
 							contador = 0;
 							contador_des = 0;
-							// player2 is not turned off here, so it may still be active after
-							// leaving this menu if Vykos was selected.
 							manager.gameDataRef.player1.SetActive(false);
 							manager.gameDataRef.player3.SetActive(false);
 							manager.SwitchState(new HelpState (manager));
@@ -284,6 +282,7 @@ namespace Assets.Code.States
 						manager.gameDataRef.Characters.gameObject.SetActive(true);
 						} else{
 				            manager.gameDataRef.player1.SetActive(false);
+				            manager.gameDataRef.player2.SetActive(false);
 				            manager.gameDataRef.player3.SetActive(false);
 					        manager.gameDataRef.FonsMenu.renderer.sharedMaterial.mainTexture = (Texture)manager.gameDataRef.loadingBackgroundSplash1[0];
 							manager.gameDataRef.Characters.gameObject.SetActive(false);						}

@@ -27,6 +27,9 @@ namespace UnityEngine
         /// <summary>Clears the whole world, input and time: a fresh start.</summary>
         public static void Reset()
         {
+            // The old world's objects are destroyed, so references the scripts keep in statics
+            // compare equal to null, as after the engine unloads them.
+            foreach (GameObject go in objetos.ToList()) DestroyNow(go);
             objetos.Clear(); pendientes.Clear(); contactos.Clear(); Log.Clear();
             nivelPendiente = null; construyendo = 0; QuitAsked = false; FrameCount = 0;
             Application.loadedLevelName = ""; Application.isLoadingLevel = false;
@@ -176,7 +179,8 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components.ToList())
                     {
-                        if (c is NavMeshAgent a && a.enabled) a.Tick(Time.deltaTime);
+                        // As in the engine, a disabled agent leaves the navmesh and loses its path.
+                        if (c is NavMeshAgent a) { if (a.enabled) a.Tick(Time.deltaTime); else a.ResetPath(); }
                         if (c is Animation an && an.enabled) an.Tick(Time.deltaTime);
                     }
             Phase("LateUpdate");
@@ -190,6 +194,7 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in Vivos()) if (mb.started) Call(mb, "OnGUI");
             }
             Event.current = null;
+            GUI.EndFrame();
             EndOfFrame();
             Input.EndFrame();
             FrameCount++;
@@ -309,6 +314,9 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.Name == "awoken" || f.Name == "started") continue;
+                    // As the engine serializes them, a script's copy takes its public fields only;
+                    // its private fields keep what its constructor gives them.
+                    if (t.Assembly != typeof(Engine).Assembly && (!f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute), false))) continue;
                     f.SetValue(to, Remap(f.GetValue(from), mapa));
                 }
         }

@@ -24,11 +24,9 @@ namespace UnityEngine
         public static IReadOnlyList<Drawn> LastFrame { get { return anteriores; } }
 
         internal static void Reset() { color = Color.white; dibujados.Clear(); anteriores.Clear(); }
-        internal static void BeginFrame()
-        {
-            anteriores = dibujados;
-            dibujados = new List<Drawn>();
-        }
+        internal static void BeginFrame() { dibujados = new List<Drawn>(); }
+        /// <summary>Once the frame's OnGUI calls are done, what they drew is the last frame's.</summary>
+        internal static void EndFrame() { anteriores = dibujados; }
 
         public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill); }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image, scaleMode, true, 0f); }
@@ -38,13 +36,13 @@ namespace UnityEngine
             if (repaint) dibujados.Add(new Drawn { rect = position, texture = image == null ? "" : image.name });
         }
 
-        /// <summary>True when the left mouse button is released this frame inside the rect (GUI y runs down).</summary>
+        /// <summary>True when a mouse button is released this frame inside the rect (GUI y runs down); as in the engine, any button counts.</summary>
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             Texture2D fondo = style == null || style.normal == null ? null : style.normal.background;
             if (repaint) dibujados.Add(new Drawn { button = true, rect = position, texture = fondo == null ? text : fondo.name });
             Event e = Event.current;
-            return e != null && e.type == EventType.MouseUp && e.button == 0 && position.Contains(e.mousePosition);
+            return e != null && e.type == EventType.MouseUp && position.Contains(e.mousePosition);
         }
         public static bool Button(Rect position, string text) { return Button(position, text, null); }
     }

@@ -49,7 +49,8 @@ namespace UnityEngine
         public Vector3 destination
         {
             get { return conRuta ? destino : transform.position; }
-            set { destino = value; conRuta = true; }
+            // As the engine of these scripts does, a new destination resumes a stopped agent.
+            set { destino = value; conRuta = true; parado = false; }
         }
         public bool hasPath { get { return conRuta; } }
         public float remainingDistance { get { return conRuta ? Vector3.Distance(Flat(transform.position), Flat(destino)) : 0f; } }

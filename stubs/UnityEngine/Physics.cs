@@ -124,7 +124,11 @@ namespace UnityEngine
             {
                 Bounds b = c.bounds;
                 float d;
-                if (b.IntersectRay(ray, out d) && d <= mejor)
+                // As in the engine, a ray does not hit a collider it starts inside, nor one whose
+                // surface it starts on and leaves.
+                if (Dentro(b, ray.origin) || (b.Contains(ray.origin) && !Dentro(b, ray.origin + ray.direction.normalized * 1e-3f))) continue;
+                // Nor one its end only touches: a ray ending on a surface stops short of it.
+                if (b.IntersectRay(ray, out d) && d <= mejor && d < maxDistance - 1e-4f)
                 {
                     mejor = d;
                     hit = true;
@@ -165,6 +169,12 @@ namespace UnityEngine
             return l.ToArray();
         }
         public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
+
+        static bool Dentro(Bounds b, Vector3 p)
+        {
+            Vector3 lo = b.min, hi = b.max;
+            return p.x > lo.x && p.x < hi.x && p.y > lo.y && p.y < hi.y && p.z > lo.z && p.z < hi.z;
+        }
 
         static Vector3 Normal(Bounds b, Vector3 p)
         {
