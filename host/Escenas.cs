@@ -58,6 +58,8 @@ namespace Host
             s.layer = LayerMask.NameToLayer("Floor");
             // Its top is at the centre's height, where the characters stand.
             Caja(s, new Vector3(lado, 0.2f, lado), false).center = new Vector3(0f, -0.1f, 0f);
+            // The walkable pieces are platforms: a thrown arc or a jump may end on them (TiroParabolico).
+            s.AddComponent<Identidad>().id = "Plataforma";
             return s;
         }
 

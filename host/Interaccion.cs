@@ -19,19 +19,20 @@ namespace Host
         /// <summary>
         /// Level 1 (the players start at x 0..4, z 0; the guards patrol at z 30; the levers, doors,
         /// traps and elevator are the world's part, Mundo.cs, further east and north), all in the
-        /// view from the start: the items in two rows to the north-west, the chest and the barrel
-        /// ahead, the zipline to the north-east, running south.
+        /// view from the start: the items, the chest and the barrel ahead, the zipline to the
+        /// north-east, running south.
         /// </summary>
         static void Interaccion1()
         {
-            PrefabRecogible("ItemBottle", new Vector3(-1f, 0f, 4f));
-            PrefabRecogible("Queso", new Vector3(-2.5f, 0f, 4f));
-            PrefabRecogible("ItemBombGas", new Vector3(-4f, 0f, 4f));
+            // Sasha's to the north-west, Vykos's behind them, G4R's to the north-east.
+            PrefabRecogible("ItemBottle", new Vector3(0.5f, 0f, 4f));
+            PrefabRecogible("Queso", new Vector3(-1f, 0f, 4f));
+            PrefabRecogible("ItemBombGas", new Vector3(-2.5f, 0f, 4f));
             PrefabRecogible("ItemKeyCard", new Vector3(-1f, 0f, 8f));
             PrefabRecogible("ItemCarpetBomb", new Vector3(-2.5f, 0f, 8f));
-            PrefabRecogible("ItemMunition1", new Vector3(-4f, 0f, 8f));
-            PrefabRecogible("ItemTorreta", new Vector3(-5.5f, 0f, 8f));
-            PrefabPiedra(new Vector3(-4f, 0f, 12f));
+            PrefabRecogible("ItemTorreta", new Vector3(6f, 0f, 4f));
+            PrefabRecogible("ItemMunition1", new Vector3(7.5f, 0f, 4f));
+            PrefabPiedra(new Vector3(7f, 0f, 12f));
 
             // The chest gives Sasha's cheese and gas bomb and a bottle, in front of it.
             GameObject cofre = Objeto("Cofre", new Vector3(3f, 0f, 12f));
@@ -105,7 +106,8 @@ namespace Host
         {
             GameObject p = Objeto("Piedra", posicion);
             p.AddComponent<Identidad>().id = "Rock";
-            Caja(p, new Vector3(1f, 1f, 1f), false).center = new Vector3(0f, 0.5f, 0f);
+            // A trigger: thrown, it strikes the enemies it passes through (NPCController).
+            Caja(p, new Vector3(1f, 1f, 1f), true).center = new Vector3(0f, 0.5f, 0f);
             p.AddComponent<MeshRenderer>();
             p.AddComponent<AudioSource>();
             p.AddComponent<ControlSonido>();
@@ -264,8 +266,13 @@ namespace Host
             Transform t = p.transform;
             string[][] partes = { new[] { "Sasha_BODY", "Sasha_HEAD1" }, new[] { "Vykos_B_Metal", "Vykos_B_Org", "Vykos_Hat", "Vykos_Head" }, new[] { "G4R_Cuerpo", "G4R_Cabeza" } };
             foreach (string n in partes[i - 1]) Objeto(n, o + Vector3.up, t).AddComponent<SkinnedMeshRenderer>();
-            // The part whose id holds "Head" is the head G4R detaches.
-            if (i == 3) t.Find("G4R_Cabeza").gameObject.AddComponent<Identidad>().id = "Head";
+            // The part whose id holds "Head" is the head G4R detaches; it sits ahead of the body's axis.
+            if (i == 3)
+            {
+                Transform cabeza = t.Find("G4R_Cabeza");
+                cabeza.position = o + new Vector3(0f, 1.5f, 0.4f);
+                cabeza.gameObject.AddComponent<Identidad>().id = "Head";
+            }
 
             ControlPersonaje cp = p.GetComponent<ControlPersonaje>();
             cp.enabled = false;
@@ -281,7 +288,11 @@ namespace Host
             cp.efectPropulsorLevitacionLeft.AddComponent<ParticleSystem>();
             cp.efectPropulsorLevitacionRight = Objeto("PropulsorDerecho", o + Vector3.up, t);
             cp.efectPropulsorLevitacionRight.AddComponent<ParticleSystem>();
-            cp.efectBurnPlayer = Objeto("EfectoQuemado", o + Vector3.up, t).AddComponent<ParticleSystem>();
+            // The burn plays its sound as the gas does (a fire trap's hit, golpeadoPorTrampaFuego).
+            GameObject quemado = Objeto("EfectoQuemado", o + Vector3.up, t);
+            quemado.AddComponent<AudioSource>();
+            quemado.AddComponent<ControlSonido>();
+            cp.efectBurnPlayer = quemado.AddComponent<ParticleSystem>();
             GameObject gasJugador = Objeto("EfectoGas", o + Vector3.up, t);
             gasJugador.AddComponent<AudioSource>();
             gasJugador.AddComponent<ControlSonido>();

@@ -29,7 +29,8 @@ namespace Host
             spawn.transform.forward = Vector3.back;
             spawn.AddComponent<ControlSpawnEnemigos>().tEnemigos = new[] { e1 };
 
-            // East of the spawn, a row of traps each with its lever, and the gates behind them.
+            // East of the start a row of traps with their levers, north-west the gates and the
+            // bridge, east the elevator; a crystal beside the guard's beat.
             Trampas(new Vector3(12f, 0f, 10f));
             Puertas(new Vector3(-12f, 0f, 24f));
             Ascensor("Ascensor", new Vector3(30f, 0f, 0f), 6f);
@@ -38,24 +39,30 @@ namespace Host
 
         /// <summary>
         /// A fire trap and a gas trap (both lit, driven by their levers), a spike trap on its own
-        /// cycle with its lever, and an electric fence with its lever. The characters' part may
-        /// already hold the levers (Interaccion.cs): those are reused and linked here.
+        /// cycle with its lever, and an electric fence with its lever. The characters' part
+        /// (Interaccion.cs) leaves the levers to this one.
         /// </summary>
         static void Trampas(Vector3 o)
         {
             GameObject fuego = Trampa("TrampaFuego", o);
             fuego.AddComponent<ControlTrampaFuego>();
-            Palanca<AccionarPalancaTrampaFuego>("PalancaTrampaFuego", o + new Vector3(-2f, 0f, -4f), (p, t) => { p.conjutoTrampaFuego = new[] { fuego }; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+            AccionarPalancaTrampaFuego fuegoPalanca = Palanca<AccionarPalancaTrampaFuego>("PalancaTrampaFuego", o + new Vector3(-2f, 0f, -4f), out Transform fuegoPalancaPuesto);
+            fuegoPalanca.conjutoTrampaFuego = new[] { fuego };
+            fuegoPalanca.posicionAccionPalanca = fuegoPalancaPuesto;
 
             GameObject gas = Trampa("TrampaGas", o + new Vector3(6f, 0f, 0f));
             gas.AddComponent<ControlTrampaGas>();
-            Palanca<AccionarPalancaTrampaGas>("PalancaTrampaGas", o + new Vector3(4f, 0f, -4f), (p, t) => { p.conjutoTrampaGas = new[] { gas }; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+            AccionarPalancaTrampaGas gasPalanca = Palanca<AccionarPalancaTrampaGas>("PalancaTrampaGas", o + new Vector3(4f, 0f, -4f), out Transform gasPalancaPuesto);
+            gasPalanca.conjutoTrampaGas = new[] { gas };
+            gasPalanca.posicionAccionPalanca = gasPalancaPuesto;
 
             GameObject puas = Trampa("TrampaPuas", o + new Vector3(12f, 0f, 0f));
             puas.GetComponent<Animation>()["PuasArriba"].length = 0.5f;
             puas.GetComponent<Animation>()["PuasAbajo"].length = 1.11f;
             puas.AddComponent<ControlTrampaPuas>().tiempoEnReposo = 2f;
-            Palanca<AccionarPalancaTrampaPuas>("PalancaTrampaPuas", o + new Vector3(10f, 0f, -4f), (p, t) => { p.trampaPuas = puas; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+            AccionarPalancaTrampaPuas puasPalanca = Palanca<AccionarPalancaTrampaPuas>("PalancaTrampaPuas", o + new Vector3(10f, 0f, -4f), out Transform puasPalancaPuesto);
+            puasPalanca.trampaPuas = puas;
+            puasPalanca.posicionAccionPalanca = puasPalancaPuesto;
 
             GameObject valla = Objeto("VallaElectrica", o + new Vector3(0f, 0f, 8f));
             valla.AddComponent<Identidad>().id = "VallaElectrica";
@@ -63,7 +70,9 @@ namespace Host
             valla.AddComponent<AudioSource>();
             valla.AddComponent<ControlSonido>();
             valla.AddComponent<ControlVallasElectricas>();
-            Palanca<AccionarPalanacaVallasElectricas>("PalancaVallaElectrica", o + new Vector3(-4f, 0f, 6f), (p, t) => { p.vallaElectrica = new[] { valla }; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+            AccionarPalanacaVallasElectricas vallaPalanca = Palanca<AccionarPalanacaVallasElectricas>("PalancaVallaElectrica", o + new Vector3(-4f, 0f, 6f), out Transform vallaPalancaPuesto);
+            vallaPalanca.vallaElectrica = new[] { valla };
+            vallaPalanca.posicionAccionPalanca = vallaPalancaPuesto;
         }
 
         /// <summary>A trap on the Trampa layer: a trigger box, its flames or spikes and its sound.</summary>
@@ -81,27 +90,19 @@ namespace Host
         }
 
         /// <summary>
-        /// A lever the characters click (its Identidad), with its animation, sound and the point
-        /// they stand on to pull it; one of that name already built (Interaccion.cs) is reused.
-        /// Then it is linked to what it drives and to that point.
+        /// A lever the characters click (its Identidad), with its animation, its sound and the
+        /// point they stand on to pull it.
         /// </summary>
-        static T Palanca<T>(string id, Vector3 posicion, System.Action<T, Transform> enlazar) where T : Component
+        static T Palanca<T>(string id, Vector3 posicion, out Transform puesto) where T : Component
         {
-            GameObject p = GameObject.Find(id);
-            if (p == null)
-            {
-                p = Objeto(id, posicion);
-                p.AddComponent<Identidad>().id = id;
-                Caja(p, new Vector3(0.6f, 1.4f, 0.6f), false).center = Vector3.up * 0.7f;
-                p.AddComponent<Animation>();
-                p.AddComponent<AudioSource>();
-                p.AddComponent<ControlSonido>();
-            }
-            Transform puesto = p.transform.Find("PosicionAccion");
-            if (puesto == null) puesto = Objeto("PosicionAccion", p.transform.position + new Vector3(0f, 0f, -1f), p.transform).transform;
-            T c = Con<T>(p);
-            enlazar(c, puesto);
-            return c;
+            GameObject p = Objeto(id, posicion);
+            p.AddComponent<Identidad>().id = id;
+            Caja(p, new Vector3(0.6f, 1.4f, 0.6f), false).center = Vector3.up * 0.7f;
+            p.AddComponent<Animation>();
+            p.AddComponent<AudioSource>();
+            p.AddComponent<ControlSonido>();
+            puesto = Objeto("PosicionAccion", posicion + new Vector3(0f, 0f, -1f), p.transform).transform;
+            return p.AddComponent<T>();
         }
 
         /// <summary>
@@ -117,7 +118,9 @@ namespace Host
             // It opens sliding backward 3 units (the script's "cerrada" end), and closes back.
             cp.limitePosicionCerrada = Objeto("LimitePuertaAbierta", o + new Vector3(0f, 0f, -3f)).transform;
             cp.limitePosicionAbierta = Objeto("LimitePuertaCerrada", o).transform;
-            Palanca<InteraccionPuerta>("PalancaPuerta", o + new Vector3(3f, 0f, -2f), (p, t) => { p.puerta = puerta; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+            InteraccionPuerta puertaPalanca = Palanca<InteraccionPuerta>("PalancaPuerta", o + new Vector3(3f, 0f, -2f), out Transform puertaPalancaPuesto);
+            puertaPalanca.puerta = puerta;
+            puertaPalanca.posicionAccionPalanca = puertaPalancaPuesto;
 
             GameObject puerta2 = Objeto("Puerta2", o + new Vector3(-8f, 0f, 0f));
             puerta2.AddComponent<Animation>();
@@ -125,13 +128,12 @@ namespace Host
             puerta2.AddComponent<AudioSource>();
             puerta2.AddComponent<ControlSonido>();
             puerta2.AddComponent<ControlPuerta2>();
-            InteraccionPuerta2 cerradura = Palanca<InteraccionPuerta2>("Cerradura", o + new Vector3(-5f, 0f, -2f), (p, t) => { p.puerta = puerta2; if (p.posicionPonerLlave == null) p.posicionPonerLlave = t; });
-            if (cerradura.orb == null)
-            {
-                cerradura.necesitaLlave = true;
-                cerradura.orb = Objeto("Orb", o + new Vector3(-6f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
-                cerradura.orb1 = Objeto("Orb1", o + new Vector3(-10f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
-            }
+            InteraccionPuerta2 cerradura = Palanca<InteraccionPuerta2>("Cerradura", o + new Vector3(-5f, 0f, -2f), out Transform llave);
+            cerradura.puerta = puerta2;
+            cerradura.posicionPonerLlave = llave;
+            cerradura.necesitaLlave = true;
+            cerradura.orb = Objeto("Orb", o + new Vector3(-6f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
+            cerradura.orb1 = Objeto("Orb1", o + new Vector3(-10f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
 
             GameObject torre = Objeto("PuertaTorreSpawn", o + new Vector3(-16f, 0f, 0f));
             torre.AddComponent<Animation>();
@@ -152,13 +154,17 @@ namespace Host
             pt.limitePosicion1 = Objeto("LimitePuente1", puente.transform.position).transform;
             pt.limitePosicion2 = Objeto("LimitePuente2", puente.transform.position + new Vector3(0f, 0f, -6f)).transform;
             pt.prohibidoPasar = Objeto("ProhibidoPasar", puente.transform.position + new Vector3(0f, 0f, -6f)).AddComponent<NavMeshObstacle>();
-            Palanca<InteraccionPuente>("PalancaPuente", o + new Vector3(3f, 0f, 6f), (p, t) => { p.puente = puente; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+            InteraccionPuente puentePalanca = Palanca<InteraccionPuente>("PalancaPuente", o + new Vector3(3f, 0f, 6f), out Transform puentePalancaPuesto);
+            puentePalanca.puente = puente;
+            puentePalanca.posicionAccionPalanca = puentePalancaPuesto;
         }
 
-        /// <summary>An elevator: a platform that carries whoever stands on it between two heights, and its lever.</summary>
+        /// <summary>An elevator: a platform that carries whoever stands on it between two heights, with its lever.</summary>
         static void Ascensor(string nombre, Vector3 o, float altura)
         {
             GameObject a = Objeto(nombre, o);
+            // Its trigger stays out of the mouse's way: clicks go to its lever and the ground.
+            a.layer = LayerMask.NameToLayer("Ignore Raycast");
             Caja(a, new Vector3(3f, 1f, 3f), true).center = Vector3.up * 0.5f;
             a.AddComponent<AudioSource>();
             a.AddComponent<ControlSonido>();
@@ -171,7 +177,11 @@ namespace Host
             c.limitePlataforma.AddComponent<NavMeshObstacle>();
             c.tVarandillasInferiores = new[] { Objeto("Varandilla", o + new Vector3(0f, 0f, -1.5f)) };
             c.tVarandillasInferiores[0].AddComponent<NavMeshObstacle>();
-            Palanca<AccionarPalanacaAscensor>("PalancaAscensor", o + new Vector3(-3f, 0f, 0f), (p, t) => { p.plataforma = a; if (p.posicionAccionPalanca == null) p.posicionAccionPalanca = t; });
+            // Its lever rides on it, so whoever pulls it rides too.
+            AccionarPalanacaAscensor ascensorPalanca = Palanca<AccionarPalanacaAscensor>("PalancaAscensor", o + new Vector3(1f, 0f, 0.5f), out Transform ascensorPalancaPuesto);
+            ascensorPalanca.transform.parent = a.transform;
+            ascensorPalanca.plataforma = a;
+            ascensorPalanca.posicionAccionPalanca = ascensorPalancaPuesto;
         }
 
         /// <summary>A crystal: hit by a missile, the mace or a bullet it bursts and throws back whoever stands by it.</summary>
@@ -191,12 +201,14 @@ namespace Host
         static void Mundo2()
         {
             GameObject boss = GameObject.FindGameObjectWithTag("Boss");
-            if (boss != null) Artilugios(boss);
-            // Crystals that stun the boss when they burst beside it, and columns its mace breaks.
-            Cristal("CristalBoss1", new Vector3(-1f, 0f, 37f));
-            Cristal("CristalBoss2", new Vector3(5f, 0f, 37f));
-            Columna("Columna1", new Vector3(-8f, 0f, 45f), tipoColumna.Media);
-            Columna("Columna2", new Vector3(12f, 0f, 45f), tipoColumna.Top);
+            if (boss == null) return;
+            Artilugios(boss);
+            // Crystals that stun the boss when they burst beside its beat, and columns its mace breaks.
+            Vector3 o = boss.transform.position;
+            Cristal("CristalBoss1", o + new Vector3(-3f, 0f, -3f));
+            Cristal("CristalBoss2", o + new Vector3(3f, 0f, -3f));
+            Columna("Columna1", o + new Vector3(-10f, 0f, 5f), tipoColumna.Media);
+            Columna("Columna2", o + new Vector3(10f, 0f, 5f), tipoColumna.Top);
         }
 
         /// <summary>
@@ -329,6 +341,8 @@ namespace Host
             c.AddComponent<ControlColumna>().tipo = tipo;
             return c;
         }
+
+        // The tutorial's lanes are for trying the abilities out: no guards, boss or traps there.
         static void MundoTutorial() {  }
 
         /// <summary>

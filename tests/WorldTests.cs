@@ -134,6 +134,7 @@ namespace Tests
         [InlineData(6, "DeadState", 0f)]
         [InlineData(7, "DeadState", 0f)]
         [InlineData(8, "DeadState", 0f)]
+        [InlineData(9, "HologramaState", 100f)]
         [InlineData(10, "BurnState", 100f)]
         [InlineData(13, "BurnState", 100f)]
         [InlineData(16, "PatrolState", 95f)]
@@ -178,6 +179,35 @@ namespace Tests
             Assert.Equal(new[] { "PatrolState", "NoticeState", "PatrolState", "SmellState", "PatrolState", "DamageState", "ReviewFullState", "PatrolState",
                 "EscapeState", "ReviewFullState", "PatrolState", "DesactivateState", "PatrolState" }, visto);
             Assert.Equal(90f, Energia(guardia));
+            SinExcepciones();
+        }
+
+        [Fact]
+        public void VykosHamelinFieldLeadsTheGuardAndHerHypnosisStopsHim()
+        {
+            Nivel1();
+            Poner(1, new Vector3(-70f, 0f, -30f));
+            GameObject guardia = Objeto("Enemigo1");
+            GameObject vykos = Poner(2, guardia.transform.position + guardia.transform.forward * 3f);
+            vykos.GetComponent<ControlPersonaje>().efectoHamelin(true);
+            Juego.Frames(5);
+            Assert.Equal("HamelinState", Estado(guardia));
+
+            // He follows her while the field is on, and stands deactivated once it goes off.
+            vykos.GetComponent<NavMeshAgent>().SetDestination(vykos.transform.position + new Vector3(-8f, 0f, -8f));
+            Juego.Frames(200);
+            Assert.Equal("HamelinState", Estado(guardia));
+            Assert.True(Vector3.Distance(guardia.transform.position, vykos.transform.position) < 3f);
+            vykos.GetComponent<ControlPersonaje>().efectoHamelin(false);
+            Juego.Frames(5);
+            Assert.Equal("DesactivateState", Estado(guardia));
+            Hasta(() => Estado(guardia) == "PatrolState", 1000);
+
+            // Her hypnosis, in sight of him, deactivates him again.
+            Poner(2, guardia.transform.position + guardia.transform.forward * 3f);
+            vykos.GetComponent<ControlPersonaje>().campoHipnosis(true);
+            Juego.Frames(5);
+            Assert.Equal("DesactivateState", Estado(guardia));
             SinExcepciones();
         }
 
@@ -315,9 +345,12 @@ namespace Tests
             Assert.True(fuego.estaFuegoEncendido());
             Assert.Equal("BurnState", Estado(guardia));
             Poner(1, trampa.transform.position + Vector3.back * 0.5f);
-            Juego.Frames(30);
+            Juego.Frames(2);
             Assert.Equal(95f, Energia(1));
-            Assert.True(Jugador(1).transform.position.z < trampa.transform.position.z - 0.5f);
+            Rigidbody cuerpo = Jugador(1).GetComponent<Rigidbody>();
+            Assert.False(cuerpo.isKinematic);
+            Assert.True(cuerpo.velocity.z < 0f);
+            Assert.False(Jugador(1).GetComponent<NavMeshAgent>().enabled);
             SinExcepciones();
         }
 
@@ -337,6 +370,16 @@ namespace Tests
             Assert.False(puas.getActivada());
             Hasta(() => puas.estanLasPuasSubiendo(), 300);
             Assert.False(puas.estanLasPuasSubiendo());
+
+            // Spikes rising under a guard throw him (and kill him when he lands).
+            Objeto("PalancaTrampaPuas").GetComponent<AccionarPalancaTrampaPuas>().accionarPalanca();
+            Juego.Frames(40);
+            Assert.True(puas.getActivada());
+            GameObject otro = Objeto("Enemigo2");
+            Hasta(() => puas.tiempoProximoEncendido() < 0.05f, 200);
+            otro.transform.position = puas.transform.position;
+            Hasta(() => Estado(otro) != "PatrolState", 20);
+            Assert.Equal("ImpactPuasState", Estado(otro));
 
             // A guard standing in the lit gas loses 5 energy each step.
             GameObject guardia = Objeto("Enemigo1");
@@ -406,17 +449,21 @@ namespace Tests
         public void MaceBreaksColumnsCrystalsBurstAndRegrowAndBombsKillGuards()
         {
             Nivel1();
+            // A bullet bursts the crystal, which throws back the guard beside it, then regrows.
             ControlCristal cristal = Objeto("Cristal").GetComponent<ControlCristal>();
+            GameObject guardia = Objeto("Enemigo1");
+            guardia.transform.position = cristal.transform.position + new Vector3(2f, -1f, 0f);
             UnityEngine.Object.Destroy(Lanzado("Bullet", cristal.transform.position));
-            Juego.Frames(1);
+            Juego.Frames(2);
             Assert.False(cristal.getEnReposo());
             Assert.Equal(4f, cristal.GetComponent<SphereCollider>().radius);
+            Assert.Equal("KnockBackState", Estado(guardia));
             Hasta(() => cristal.getEnReposo(), 600);
             Assert.True(cristal.GetComponent<SphereCollider>().enabled);
             Assert.Equal(0.5f, cristal.GetComponent<SphereCollider>().radius);
 
             // A bomb falling beside a guard blows when it meets him: the guard dies.
-            GameObject guardia = Objeto("Enemigo1");
+            guardia = Objeto("Enemigo2");
             GameObject bomba = Lanzado("Bomb1", guardia.transform.position + Vector3.up * 4f + guardia.transform.forward * 0.8f, 0.3f);
             bomba.AddComponent<MeshRenderer>();
             bomba.AddComponent<Bomb>();

@@ -127,8 +127,7 @@ namespace UnityEngine
                 // As in the engine, a ray does not hit a collider it starts inside, nor one whose
                 // surface it starts on and leaves.
                 if (Dentro(b, ray.origin) || (b.Contains(ray.origin) && !Dentro(b, ray.origin + ray.direction.normalized * 1e-3f))) continue;
-                // Nor one its end only touches: a ray ending on a surface stops short of it.
-                if (b.IntersectRay(ray, out d) && d <= mejor && d < maxDistance - 1e-4f)
+                if (b.IntersectRay(ray, out d) && d <= mejor)
                 {
                     mejor = d;
                     hit = true;
