@@ -20,7 +20,7 @@ namespace Host
         /// Level 1 (the players start at x 0..4, z 0; the guards patrol at z 30; the levers, doors,
         /// traps and elevator are the world's part, Mundo.cs, further east and north), all in the
         /// view from the start: the items, the chest and the barrel ahead, the zipline to the
-        /// north-east, running south.
+        /// north-east, running east between the traps and the fence.
         /// </summary>
         static void Interaccion1()
         {
@@ -67,16 +67,17 @@ namespace Host
             esc.maxPersonajesPermitidos = 1;
             esc.posicionEntradaBarril = Objeto("EntradaBarril", new Vector3(-1f, 0f, 11.5f), barril.transform).transform;
 
-            // The zipline: the carrier hangs at its upper end and slides down to the lower one.
-            GameObject tirolina = Objeto("Tirolina", new Vector3(5f, 2.2f, 5f));
+            // The zipline: the carrier hangs at its upper end and slides down to the lower one, where
+            // the rider (hung 1.8 below it) touches the ground.
+            GameObject tirolina = Objeto("Tirolina", new Vector3(8f, 2.8f, 14f));
             tirolina.AddComponent<Identidad>().id = "Tirolina";
             Caja(tirolina, new Vector3(1f, 1f, 1f), false);
             tirolina.AddComponent<AudioSource>();
             tirolina.AddComponent<ControlSonido>();
             ControlTirolina ct = tirolina.AddComponent<ControlTirolina>();
-            ct.posicionSubirEnTirolina = Objeto("SubirTirolina", new Vector3(5f, 0f, 6.5f)).transform;
-            ct.posicion1 = Objeto("TirolinaInicio", new Vector3(5f, 2.2f, 5f)).transform;
-            ct.posicion2 = Objeto("TirolinaFinal", new Vector3(5f, 1.2f, -15f)).transform;
+            ct.posicionSubirEnTirolina = Objeto("SubirTirolina", new Vector3(8f, 0f, 12.5f)).transform;
+            ct.posicion1 = Objeto("TirolinaInicio", new Vector3(8f, 2.8f, 14f)).transform;
+            ct.posicion2 = Objeto("TirolinaFinal", new Vector3(22f, 1.8f, 14f)).transform;
         }
 
         // Level 2's energy balls are the boss's (Mundo.cs); the tutorial needs nothing more here.
@@ -214,11 +215,13 @@ namespace Host
             h.AddComponent<ControlEstadoHead>();
             h.AddComponent<controlObjetoLanzado>();
 
-            // The decoy: walks on the ground, and enemies in its wide trigger that see its body follow it.
+            // The decoy: walks on the ground, and enemies in its wide trigger that see its body follow
+            // it. Its body reaches over the head that rides on it, so the head still looks down on
+            // the floor (the turret drops from there).
             GameObject holo = Engine.NewPrefab("Holograma");
             holo.AddComponent<Identidad>().id = "Holograma";
             holo.AddComponent<SphereCollider>().isTrigger = true;
-            Caja(holo, new Vector3(0.8f, 2f, 0.8f), true).center = new Vector3(0f, 1f, 0f);
+            Caja(holo, new Vector3(0.8f, 2.4f, 0.8f), true).center = new Vector3(0f, 1.2f, 0f);
             holo.AddComponent<NavMeshAgent>();
             holo.AddComponent<Animation>();
             holo.AddComponent<HologramaController>();
@@ -266,11 +269,12 @@ namespace Host
             Transform t = p.transform;
             string[][] partes = { new[] { "Sasha_BODY", "Sasha_HEAD1" }, new[] { "Vykos_B_Metal", "Vykos_B_Org", "Vykos_Hat", "Vykos_Head" }, new[] { "G4R_Cuerpo", "G4R_Cabeza" } };
             foreach (string n in partes[i - 1]) Objeto(n, o + Vector3.up, t).AddComponent<SkinnedMeshRenderer>();
-            // The part whose id holds "Head" is the head G4R detaches; it sits ahead of the body's axis.
+            // The part whose id holds "Head" is the head G4R detaches; it sits ahead of the body, so the
+            // detached head looks down on the floor (ControlEstadoHead.headEnPosicionCorrecta).
             if (i == 3)
             {
                 Transform cabeza = t.Find("G4R_Cabeza");
-                cabeza.position = o + new Vector3(0f, 1.5f, 0.4f);
+                cabeza.position = o + new Vector3(0f, 1.5f, 0.7f);
                 cabeza.gameObject.AddComponent<Identidad>().id = "Head";
             }
 
@@ -364,12 +368,11 @@ namespace Host
 
         /// <summary>
         /// The mouse's and the inventory's inspector values: the floor and water masks, the aiming
-        /// marks and the thrown cheese, gas bomb and trap; each character's item slots (Sasha: jump,
-        /// cheese, gas bomb; Vykos: invisibility, Hamelin, carpet bomb and the key card, which has no
-        /// button; G4R: ground punch, missile, head, and the rock it lifts, with no button; with the
-        /// head off, hologram and turret: the slots the play states draw and the abilities
-        /// Metodos.InicializarHabilidades* give). ControlMouse
-        /// starts off: the play states switch it on in the level.
+        /// marks and the thrown cheese, gas bomb and trap; each character's item slots, as the play
+        /// states draw them and Metodos.InicializarHabilidades* fill them (Sasha: jump, cheese, gas
+        /// bomb; Vykos: invisibility, Hamelin, carpet bomb, and the key card, which has no button;
+        /// G4R: ground punch, missile, head, and the rock he lifts, which has no button; with the
+        /// head off, hologram and turret). ControlMouse starts off: the play states switch it on.
         /// </summary>
         static void ConfigurarRaton(GameObject gm)
         {

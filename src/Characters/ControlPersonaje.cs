@@ -193,7 +193,7 @@ namespace Assets.Code.Characters
 						posicionPlayerAnterior = Vector3.zero;
 						velocidadKnockBackPlayer = 0.04f;
 						
-						trayectoriaLevitacion = new TiroParabolico(visorTrayectoriaLevitacion,targetVisorTrayectoriaLevitacion,null);
+						trayectoriaLevitacion = new TiroParabolico(visorTrayectoriaLevitacion,targetVisorTrayectoriaLevitacion,targetVisorTrayectoriaLevitacion);
 						areaCarpetBomb = null;
 						carpetBombObj = null;
 						knockbackMazoBoss = false;
