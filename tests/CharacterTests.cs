@@ -492,6 +492,8 @@ namespace Tests
             Assert.True(Estado(3).getLevitando());
             Assert.False(Agente(3).enabled);
             Assert.True(Clip(Jugador(3), "Despegar"));
+            Juego.Frames(60);
+            Assert.True(Jugador(3).transform.position.y > 1f);
             SinExcepciones();
         }
     }

@@ -351,6 +351,9 @@ namespace Tests
             Assert.False(cuerpo.isKinematic);
             Assert.True(cuerpo.velocity.z < 0f);
             Assert.False(Jugador(1).GetComponent<NavMeshAgent>().enabled);
+            float z = Jugador(1).transform.position.z;
+            Juego.Frames(10);
+            Assert.True(Jugador(1).transform.position.z < z - 0.5f);
             SinExcepciones();
         }
 

@@ -111,8 +111,23 @@ namespace UnityEngine
         public float drag;
         public bool freezeRotation, isKinematic, useGravity = true;
         public RigidbodyInterpolation interpolation;
+        public float mass = 1f;
         public Vector3 velocity;
-        public void AddForce(Vector3 force) { velocity += force; }
+        public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+
+        // A body that is not kinematic moves by its velocity, falls with gravity, slows with its
+        // drag and rests on the solid collider under it; no collisions beyond that.
+        internal void Tick(float dt)
+        {
+            if (isKinematic || dt <= 0f) return;
+            if (useGravity) velocity += new Vector3(0f, -9.81f, 0f) * dt;
+            velocity *= Mathf.Clamp01(1f - drag * dt);
+            Vector3 p = transform.position;
+            Vector3 siguiente = p + velocity * dt;
+            float apoyo;
+            if (velocity.y <= 0f && Physics.Apoyo(gameObject, p, siguiente.y, out apoyo)) { siguiente.y = apoyo; velocity.y = 0f; }
+            transform.position = siguiente;
+        }
     }
 
     public class Camera : Behaviour

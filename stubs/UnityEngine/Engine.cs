@@ -173,6 +173,8 @@ namespace UnityEngine
             Time.Advance();
             Phase(null);
             Phase("FixedUpdate");
+            foreach (GameObject go in Objects())
+                if (go.activeInHierarchy && go.rigidbody != null) go.rigidbody.Tick(Time.deltaTime);
             Triggers();
             Phase("Update");
             foreach (GameObject go in Objects())

@@ -169,6 +169,20 @@ namespace UnityEngine
         }
         public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
 
+        /// <summary>The top of the highest solid collider under a point falling from desde.y to hasta.</summary>
+        internal static bool Apoyo(GameObject cuerpo, Vector3 desde, float hasta, out float y)
+        {
+            y = float.NegativeInfinity;
+            foreach (Collider c in Colliders(AllLayers))
+            {
+                if (c.isTrigger || c.transform.root == cuerpo.transform.root) continue;
+                Bounds b = c.bounds;
+                float tope = b.max.y;
+                if (desde.x >= b.min.x && desde.x <= b.max.x && desde.z >= b.min.z && desde.z <= b.max.z && tope <= desde.y + 1e-3f && tope >= hasta && tope > y) y = tope;
+            }
+            return y > float.NegativeInfinity;
+        }
+
         static bool Dentro(Bounds b, Vector3 p)
         {
             Vector3 lo = b.min, hi = b.max;
