@@ -32,19 +32,32 @@ namespace UnityEngine
         static readonly Dictionary<string, float> ejes = new Dictionary<string, float>();
         static readonly List<Event> eventos = new List<Event>();
         public static Vector3 mousePosition;
+        static Vector3 anterior;
 
         internal static void Reset()
         {
-            held.Clear(); down.Clear(); up.Clear(); ejes.Clear(); eventos.Clear(); mousePosition = Vector3.zero;
+            held.Clear(); down.Clear(); up.Clear(); ejes.Clear(); eventos.Clear(); mousePosition = anterior = Vector3.zero;
             for (int i = 0; i < 3; i++) botones[i] = botonesDown[i] = botonesUp[i] = false;
         }
 
         // Set by the host or a test before a frame.
-        public static void PressKey(KeyCode k) { if (held.Add(k)) down.Add(k); eventos.Add(new Event { type = EventType.KeyDown, keyCode = k }); }
-        public static void ReleaseKey(KeyCode k) { if (held.Remove(k)) up.Add(k); eventos.Add(new Event { type = EventType.KeyUp, keyCode = k }); }
+        // As in the engine, the mouse buttons are keys too (Mouse0..Mouse2).
+        public static void PressKey(KeyCode k)
+        {
+            if (k >= KeyCode.Mouse0 && k <= KeyCode.Mouse2) { PressMouse(k - KeyCode.Mouse0, 1); return; }
+            if (held.Add(k)) down.Add(k);
+            eventos.Add(new Event { type = EventType.KeyDown, keyCode = k });
+        }
+        public static void ReleaseKey(KeyCode k)
+        {
+            if (k >= KeyCode.Mouse0 && k <= KeyCode.Mouse2) { ReleaseMouse(k - KeyCode.Mouse0); return; }
+            if (held.Remove(k)) up.Add(k);
+            eventos.Add(new Event { type = EventType.KeyUp, keyCode = k });
+        }
         public static void PressMouse(int button, int clickCount)
         {
-            botones[button] = true; botonesDown[button] = true;
+            // The press happens where the mouse is: a move before it is no drag.
+            botones[button] = true; botonesDown[button] = true; anterior = mousePosition;
             eventos.Add(new Event { type = EventType.MouseDown, button = button, clickCount = clickCount, mousePosition = GuiPoint() });
         }
         public static void ReleaseMouse(int button)
@@ -58,7 +71,7 @@ namespace UnityEngine
         internal static List<Event> FrameEvents() { return new List<Event>(eventos); }
         internal static void EndFrame()
         {
-            down.Clear(); up.Clear(); eventos.Clear(); ejes.Clear();
+            down.Clear(); up.Clear(); eventos.Clear(); ejes.Clear(); anterior = mousePosition;
             for (int i = 0; i < 3; i++) botonesDown[i] = botonesUp[i] = false;
         }
 
@@ -69,7 +82,15 @@ namespace UnityEngine
         public static bool GetMouseButton(int b) { return botones[b]; }
         public static bool GetMouseButtonDown(int b) { return botonesDown[b]; }
         public static bool GetMouseButtonUp(int b) { return botonesUp[b]; }
-        public static float GetAxis(string name) { float v; return ejes.TryGetValue(name, out v) ? v : 0f; }
+        /// <summary>An axis set this frame; else "Mouse X"/"Mouse Y" follow the mouse's move since the last frame.</summary>
+        public static float GetAxis(string name)
+        {
+            float v;
+            if (ejes.TryGetValue(name, out v)) return v;
+            if (name == "Mouse X") return (mousePosition.x - anterior.x) * 0.1f;
+            if (name == "Mouse Y") return (mousePosition.y - anterior.y) * 0.1f;
+            return 0f;
+        }
 
         /// <summary>A key by its KeyCode name or its engine name ("1", "escape", "left shift").</summary>
         public static KeyCode Parse(string name)
