@@ -280,6 +280,8 @@ namespace Host
             limite.enabled = false;
 
             GameObject campo = Objeto("CampoDeteccionAtaques", o + Vector3.up * 2f, boss.transform);
+            // Out of the mouse's way, so aims at the crystals and the boss inside it go through.
+            campo.layer = LayerMask.NameToLayer("Ignore Raycast");
             campo.AddComponent<Identidad>().id = "AreaDeteccionBoss";
             SphereCollider sc = campo.AddComponent<SphereCollider>();
             sc.isTrigger = true;
