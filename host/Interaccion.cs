@@ -28,6 +28,8 @@ namespace Host
             PrefabRecogible("ItemBottle", new Vector3(0.5f, 0f, 4f));
             PrefabRecogible("Queso", new Vector3(-1f, 0f, 4f));
             PrefabRecogible("ItemBombGas", new Vector3(-2.5f, 0f, 4f));
+            // Gun2's ammunition, for a loadout with the gun (the host's `slots` command).
+            PrefabRecogible("ItemMunition2", new Vector3(-4f, 0f, 4f));
             PrefabRecogible("ItemKeyCard", new Vector3(-1f, 0f, 8f));
             PrefabRecogible("ItemCarpetBomb", new Vector3(-2.5f, 0f, 8f));
             PrefabRecogible("ItemTorreta", new Vector3(6f, 0f, 4f));
@@ -197,7 +199,11 @@ namespace Host
             h.AddComponent<Identidad>().id = "Player3Head";
             Caja(h, new Vector3(0.6f, 0.6f, 0.6f), false);
             h.AddComponent<MeshRenderer>();
-            h.AddComponent<Rigidbody>();
+            // Light and damped, as the flight code's small forces need: it rises near the height it
+            // is sent to, flies to the clicked point and settles there.
+            Rigidbody cuerpo = h.AddComponent<Rigidbody>();
+            cuerpo.mass = 0.1f;
+            cuerpo.drag = 5f;
             h.AddComponent<AudioSource>();
             h.AddComponent<ControlSonido>();
             foreach (string id in new[] { "EfectoHolograma", "EfectoPropulsor", "EfectoPropulsor2", "EfectoSombra" })

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using UnityEngine;
 using Assets.Code.Data;
+using Assets.Code.Otros;
 using Assets.Code.Sonido;
 
 namespace Host
@@ -15,7 +16,7 @@ namespace Host
     /// </summary>
     public static class Juego
     {
-        public const string Uso = "usage: mouse X Y | point X Y Z | click | rclick | dclick | key NAME | hold NAME | release NAME | wheel N | frames N | show NAME | quit";
+        public const string Uso = "usage: mouse X Y | point X Y Z | click | rclick | dclick | key NAME | hold NAME | release NAME | wheel N | frames N | show NAME | slots 1..3 ITEM ITEM ITEM ITEM | quit";
 
         /// <summary>Frames the start runs before the first prompt: Scene0's splash, into the intro.</summary>
         public const int FramesArranque = 110;
@@ -172,16 +173,32 @@ namespace Host
                     case "wheel": Input.SetAxis("Mouse ScrollWheel", Num(p[1])); Frames(1); break;
                     case "frames": Frames(int.Parse(p[1], CultureInfo.InvariantCulture)); break;
                     case "show": respuesta = Mostrar(string.Join(" ", p.Skip(1))); return true;
+                    case "slots": Ranuras(p); break;
                     default: respuesta = Uso; return true;
                 }
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException)
             {
                 respuesta = Uso;
                 return true;
             }
             respuesta = Informe();
             return !Engine.QuitAsked;
+        }
+
+        /// <summary>
+        /// Sets a character's four item slots while the game runs, as the inspector sets them
+        /// (GameData.tSlotsP1..3, in place: the scripts keep those arrays). Nothing changes unless
+        /// all of the line reads.
+        /// </summary>
+        static void Ranuras(string[] p)
+        {
+            int jugador = int.Parse(p[1], CultureInfo.InvariantCulture);
+            if (p.Length != 6 || jugador < 1 || jugador > 3) throw new ArgumentException("slots");
+            tipoItem[] items = p.Skip(2).Select(n => Enum.GetValues<tipoItem>().First(t => t.ToString().Equals(n, StringComparison.OrdinalIgnoreCase))).ToArray();
+            GameData datos = GameObject.Find("GameManager").GetComponent<GameData>();
+            tipoItem[] ranuras = jugador == 1 ? datos.tSlotsP1 : jugador == 2 ? datos.tSlotsP2 : datos.tSlotsP3;
+            items.CopyTo(ranuras, 0);
         }
 
         static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

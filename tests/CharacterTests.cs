@@ -267,7 +267,11 @@ namespace Tests
             Assert.False(Estado(1).itemSeleccionado(0));
             Juego.PulsarBoton("tImgItemsUnselected10");
             Assert.True(Estado(1).itemSeleccionado(0));
-            Juego.Tecla("Q");
+            // The button takes the click: the jump selected makes no jump toward it.
+            Juego.PulsarBoton("tImgItemsSelected10");
+            Juego.Frames(50);
+            Assert.False(Estado(1).itemSeleccionado(0));
+            Assert.Equal(Vector3.zero, Jugador(1).transform.position);
 
             // A pick-up changes the count the slot shows; the slot's key then selects it.
             Clic(Objeto("Queso").transform.position + Vector3.up * 0.4f);
@@ -281,6 +285,14 @@ namespace Tests
             Estado(1).quitarEnergia(50);
             Juego.Frames(1);
             Assert.Contains(GUI.LastFrame, d => d.texture == "imgEnergyMiniBarPlayer1" && d.rect.width == datos.posMiniBarraEnergiaPlayer1.width / 2);
+
+            // A click on a portrait switches the character and sends nobody walking.
+            Vector3 sasha = Jugador(1).transform.position;
+            Juego.PulsarBoton("imgPlayer2NOSelectNOAlarm");
+            Juego.Frames(50);
+            Assert.Equal("PlayStateScene1_2", Juego.Estado());
+            Assert.Equal(sasha, Jugador(1).transform.position);
+            Assert.Equal(new Vector3(2f, 0f, 0f), Jugador(2).transform.position);
             SinExcepciones();
         }
 
@@ -443,13 +455,12 @@ namespace Tests
         public void OtherLoadoutsShootHealRunFastHypnotiseAndLevitate()
         {
             Partida.Nivel1();
-            // The inspector may give other abilities to the slots.
-            Partida.Datos.tSlotsP1[0] = tipoItem.FastRun;
-            Partida.Datos.tSlotsP1[1] = tipoItem.CampoCurativo;
-            Partida.Datos.tSlotsP1[2] = tipoItem.Gun2;
-            Partida.Datos.tSlotsP2[1] = tipoItem.Hipnosis;
-            Partida.Datos.tSlotsP3[0] = tipoItem.Fly;
-            Estado(1).incNumMunitionGun2(10);
+            // The inspector may give other abilities to the slots, as the host's command does.
+            Juego.Ejecutar("slots 1 FastRun CampoCurativo Gun2 None", out _);
+            Juego.Ejecutar("slots 2 Invisible Hipnosis CarpetBomb Key", out _);
+            Juego.Ejecutar("slots 3 Fly Missile AcoplarDesacoplar Piedra", out _);
+            Clic(Objeto("ItemMunition2").transform.position + Vector3.up * 0.4f);
+            Hasta(() => Estado(1).getNumMunitionGun2() == 10, 300);
 
             // The gun fires while the button is held, a bullet a shot.
             Juego.Tecla("E");
@@ -469,7 +480,7 @@ namespace Tests
             // The heal field heals who stands in it.
             Estado(1).quitarEnergia(30f);
             Juego.Tecla("W");
-            Clic(new Vector3(0f, 0f, 2f), 3);
+            Clic(Jugador(1).transform.position + Vector3.forward, 3);
             Assert.NotNull(Objeto("CampoCurativo(Clone)"));
             Juego.Frames(100);
             Assert.True(Estado(1).getEnergia() > 72f);

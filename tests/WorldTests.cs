@@ -111,6 +111,14 @@ namespace Tests
             Assert.Equal(new[] { "PatrolState", "NoticeState", "Chase1State", "AttackState" }, visto.Take(4));
             Assert.Equal(80f, Energia(1));
             Assert.True(Vector3.Distance(guardia.transform.position, Jugador(1).transform.position) <= 1.5f);
+
+            // The swing's sound ends with its clip, and the next swing plays it again.
+            AudioSource sonido = guardia.GetComponent<AudioSource>();
+            Assert.True(sonido.isPlaying);
+            Hasta(() => !sonido.isPlaying, 100);
+            Assert.False(sonido.isPlaying);
+            Hasta(() => sonido.isPlaying, 200);
+            Assert.True(sonido.isPlaying);
             SinExcepciones();
         }
 

@@ -74,9 +74,11 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float minDistance = 1f, maxDistance = 500f, pan;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        float inicio = -1f;
+        /// <summary>Played and not stopped: a looping source plays on, another until its clip's length of game time has passed.</summary>
+        public bool isPlaying { get { return inicio >= 0f && clip != null && (loop || Time.time - inicio < clip.length); } }
+        public void Play() { inicio = Time.time; }
+        public void Stop() { inicio = -1f; }
     }
 
     public class ParticleSystem : Component

@@ -23,7 +23,7 @@ namespace UnityEngine
         /// <summary>What the last frame drew, in order.</summary>
         public static IReadOnlyList<Drawn> LastFrame { get { return anteriores; } }
 
-        internal static void Reset() { color = Color.white; dibujados.Clear(); anteriores.Clear(); }
+        internal static void Reset() { color = Color.white; dibujados.Clear(); anteriores.Clear(); pase = null; caliente = -1; }
         internal static void BeginFrame() { dibujados = new List<Drawn>(); }
         /// <summary>Once the frame's OnGUI calls are done, what they drew is the last frame's.</summary>
         internal static void EndFrame() { anteriores = dibujados; }
@@ -36,13 +36,32 @@ namespace UnityEngine
             if (repaint) dibujados.Add(new Drawn { rect = position, texture = image == null ? "" : image.name });
         }
 
-        /// <summary>True when a mouse button is released this frame inside the rect (GUI y runs down); as in the engine, any button counts.</summary>
+        // A button's control id is its place among the buttons of an event's OnGUI pass; the hot
+        // one took the last press.
+        static Event pase;
+        static int siguiente, caliente = -1;
+
+        /// <summary>
+        /// As in the engine: a press inside the rect (GUI y runs down) makes the button hot and is
+        /// used, and the release that ends it is used too and returns true when inside the rect.
+        /// Any mouse button counts. OnGUI code later in the pass sees the used event as Used.
+        /// </summary>
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             Texture2D fondo = style == null || style.normal == null ? null : style.normal.background;
             if (repaint) dibujados.Add(new Drawn { button = true, rect = position, texture = fondo == null ? text : fondo.name });
             Event e = Event.current;
-            return e != null && e.type == EventType.MouseUp && position.Contains(e.mousePosition);
+            if (e == null) return false;
+            if (e != pase)
+            {
+                pase = e;
+                siguiente = 0;
+                if (e.type == EventType.MouseDown) caliente = -1;
+            }
+            int id = siguiente++;
+            if (e.type == EventType.MouseDown && position.Contains(e.mousePosition)) { caliente = id; e.Use(); }
+            else if (e.type == EventType.MouseUp && caliente == id) { caliente = -1; e.Use(); return position.Contains(e.mousePosition); }
+            return false;
         }
         public static bool Button(Rect position, string text) { return Button(position, text, null); }
     }
@@ -77,8 +96,10 @@ namespace UnityEngine
         public bool isPlaying { get { return inicio >= 0f && Time.time - inicio < duration; } }
     }
 
+    /// <summary>A sound placeholder: a blank clip lasts a default length, as a blank animation clip does.</summary>
     public class AudioClip : Object
     {
+        public float length = 1f;
     }
 
     public class Material : Object

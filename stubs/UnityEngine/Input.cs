@@ -105,7 +105,7 @@ namespace UnityEngine
         }
     }
 
-    public enum EventType { MouseDown, MouseUp, MouseMove, MouseDrag, KeyDown, KeyUp, ScrollWheel, Repaint, Layout }
+    public enum EventType { MouseDown, MouseUp, MouseMove, MouseDrag, KeyDown, KeyUp, ScrollWheel, Repaint, Layout, Used }
 
     public class Event
     {
@@ -115,6 +115,8 @@ namespace UnityEngine
         public KeyCode keyCode;
         public Vector2 mousePosition;
         public static Event current;
+        /// <summary>Marks the event as used: later OnGUI code in the pass sees EventType.Used.</summary>
+        public void Use() { type = EventType.Used; }
     }
 
     public static class Screen
