@@ -35,6 +35,13 @@ namespace Host
             Puertas(new Vector3(-12f, 0f, 24f));
             Ascensor("Ascensor", new Vector3(30f, 0f, 0f), 6f);
             Cristal("Cristal", new Vector3(-6f, 0f, 20f));
+
+            // Scenery south of the start: a character who walks up to it from the north stands
+            // behind it as her camera looks (from the south), and the camera pulls in
+            // (Metodos.controlCamaraZoomAutomatico).
+            GameObject muro = Objeto("Decorado Muro", new Vector3(-3f, 0f, -6f));
+            muro.AddComponent<MeshRenderer>();
+            Caja(muro, new Vector3(4f, 3f, 0.4f), false).center = Vector3.up * 1.5f;
         }
 
         /// <summary>

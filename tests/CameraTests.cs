@@ -58,27 +58,28 @@ namespace Tests
         {
             Partida.Nivel1();
             DefaultCam1 cam = Camara(1);
-            Vector3 sasha = Partida.Datos.player1.transform.position;
-            Vector3 mitad = Vector3.Lerp(sasha + Vector3.up, cam.transform.position, 0.5f);
+            Vector3 muro = GameObject.Find("Decorado Muro").transform.position;
 
-            // Only scenery named as such pulls the camera in.
-            GameObject caja = Escenas.Objeto("Caja", mitad);
-            Escenas.Caja(caja, Vector3.one * 0.5f, false);
-            Juego.Frames(20);
+            // Sasha walks south up to the wall, behind it as her camera looks: it pulls in.
+            Andar(muro + new Vector3(0f, 0f, 3.5f), 200);
             Assert.False(cam.getZoomAutomatico());
-            Object.DestroyImmediate(caja);
-
-            GameObject muro = Escenas.Objeto("Decorado Muro", mitad);
-            Escenas.Caja(muro, Vector3.one * 0.5f, false);
-            Juego.Frames(20);
+            Andar(muro + new Vector3(0f, 0f, 1.5f), 100);
             Assert.True(cam.getZoomAutomatico());
             Assert.Equal(6f, cam.getDistanciaAnterior());
             Assert.True(cam.distance < 3.5f);
 
-            Object.DestroyImmediate(muro);
-            Juego.Frames(300);
+            // Out from behind it, the camera goes back to where it was.
+            Andar(muro + new Vector3(0f, 0f, 3.5f), 400);
             Assert.False(cam.getZoomAutomatico());
             Assert.Equal(6f, cam.distance, 1);
+        }
+
+        /// <summary>A click on the ground there, and frames for the selected character to walk.</summary>
+        static void Andar(Vector3 punto, int frames)
+        {
+            Juego.Apuntar(punto);
+            Juego.Click(0);
+            Juego.Frames(frames);
         }
     }
 }
