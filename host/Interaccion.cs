@@ -187,6 +187,27 @@ namespace Host
         }
 
         /// <summary>
+        /// A falling bomb of the carpet bomb's blast (Bomb): its trigger, mesh, and the trail and
+        /// burst particles it finds by id; out of the mouse's way.
+        /// </summary>
+        static GameObject PrefabBomba(GameObject explosion, Vector3 local)
+        {
+            GameObject b = PiezaDe(explosion, "Bomb", local);
+            b.layer = LayerMask.NameToLayer("Ignore Raycast");
+            b.AddComponent<Identidad>().id = "Bomb1";
+            Caja(b, new Vector3(0.3f, 0.3f, 0.3f), true);
+            b.AddComponent<MeshRenderer>();
+            foreach (string id in new[] { "estelaBomba", "explosionBomba" })
+            {
+                GameObject e = PiezaDe(b, id, Vector3.zero);
+                e.AddComponent<Identidad>().id = id;
+                e.AddComponent<ParticleSystem>();
+            }
+            b.AddComponent<Bomb>();
+            return b;
+        }
+
+        /// <summary>
         /// G4R's flying head: ControlEstadoHead and its effect children, thrown back by
         /// controlObjetoLanzado, the hologram it projects and the turret it drops.
         /// </summary>
@@ -350,6 +371,12 @@ namespace Host
             SphereCollider se = explosion.AddComponent<SphereCollider>();
             se.radius = 4f;
             se.isTrigger = true;
+            // Its damage is on only from 3.8 s to 5.8 s (ControlCarpetBomb), not as it appears.
+            se.enabled = false;
+            // A carpet of bombs one unit apart falls onto the middle of the area from high above
+            // and reaches the ground as its damage starts (3.8 s at Bomb's 10 units a second).
+            for (int x = -1; x <= 1; x++)
+                for (int z = -1; z <= 1; z++) PrefabBomba(explosion, new Vector3(x, 38f, z));
             area.AddComponent<ControlCarpetBomb>().efectoExplosionCarpetBomb = explosion;
             Placeholders.Fill(area);
             cp.efectCarpetBomb = area;

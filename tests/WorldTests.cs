@@ -465,13 +465,24 @@ namespace Tests
             Assert.True(cristal.GetComponent<SphereCollider>().enabled);
             Assert.Equal(0.5f, cristal.GetComponent<SphereCollider>().radius);
 
-            // A bomb falling beside a guard blows when it meets him: the guard dies.
+            // Vykos sets off her carpet bomb beside a guard who stands hypnotised: a bomb falls on
+            // him and he dies before the blast itself goes off; the one above her passes through her.
             guardia = Objeto("Enemigo2");
-            GameObject bomba = Lanzado("Bomb1", guardia.transform.position + Vector3.up * 4f + guardia.transform.forward * 0.8f, 0.3f);
-            bomba.AddComponent<MeshRenderer>();
-            bomba.AddComponent<Bomb>();
-            Hasta(() => Estado(guardia) == "DeadState", 100);
+            guardia.GetComponent<IA.NPCController>().recibeInteraccion(1);
+            Vector3 area = guardia.transform.position + Vector3.back;
+            ControlPersonaje vykos = Poner(2, area + Vector3.right).GetComponent<ControlPersonaje>();
+            vykos.ponerCarpetBomb(area, Quaternion.identity);
+            Juego.Frames(1);
+            vykos.detonarCarpetBomb();
+            GameObject explosion = Objeto("ExplosionCarpetBomb(Clone)");
+            Transform bomba = explosion.GetComponentsInChildren<Bomb>().Select(b => b.transform).First(b => Mathf.Abs(b.position.x - vykos.transform.position.x) + Mathf.Abs(b.position.z - vykos.transform.position.z) < 0.1f);
+            Hasta(() => Estado(guardia) == "DeadState", 250);
             Assert.Equal(0f, Energia(guardia));
+            Assert.False(explosion.GetComponent<SphereCollider>().enabled);
+            Hasta(() => bomba.position.y < 0.5f, 50);
+            Assert.True(bomba.GetComponent<MeshRenderer>().enabled);
+            Juego.Frames(10);
+            Assert.False(bomba.GetComponent<MeshRenderer>().enabled);
 
             // In level 2 the boss's mace breaks a column it meets.
             Nivel2();
