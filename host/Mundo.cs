@@ -216,6 +216,12 @@ namespace Host
             Cristal("CristalBoss2", o + new Vector3(3f, 0f, -3f));
             Columna("Columna1", o + new Vector3(-10f, 0f, 5f), tipoColumna.Media);
             Columna("Columna2", o + new Vector3(10f, 0f, 5f), tipoColumna.Top);
+
+            // Raised ground beside its beat, too high for it to climb: a player who jumps up there
+            // stands above the boss, which may then strike with its fourth attack (ChaseState).
+            BoxCollider alto = Suelo("SueloElevado", o + new Vector3(-9f, 1.5f, -6f), 4f).GetComponent<BoxCollider>();
+            alto.size = new Vector3(4f, 1.5f, 4f);
+            alto.center = new Vector3(0f, -0.75f, 0f);
         }
 
         /// <summary>

@@ -280,6 +280,24 @@ namespace Tests
         }
 
         [Fact]
+        public void APlayerOnTheRaisedGroundDrawsTheBossesFourthAttack()
+        {
+            Nivel2();
+            // Above the boss, in front of it: attack 4 or 1 (never the mace's 2 or 3), until a 4.
+            Vector3 alto = Objeto("SueloElevado").transform.position;
+            for (int i = 0; i < 6 && !visto.Contains("Attack4State"); i++)
+            {
+                Poner(1, alto);
+                Hasta(() => EstadoBoss().StartsWith("Attack"), 1000, EstadoBoss);
+                Hasta(() => EstadoBoss() == "ChaseState", 400, EstadoBoss);
+            }
+            Assert.Equal("ChaseState", visto[visto.IndexOf("Attack4State") + 1]);
+            Assert.DoesNotContain(visto, e => e == "Attack2State" || e == "Attack3State");
+            Assert.Equal(0f, Boss.transform.position.y);
+            SinExcepciones();
+        }
+
+        [Fact]
         public void BossIsBeatenOnlyByAStunnedHitAfterTwoStolenBalls()
         {
             Nivel2();

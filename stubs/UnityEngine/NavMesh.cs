@@ -1,5 +1,5 @@
 // Engine stand-in (not the Unity engine): navigation on a flat world. Paths are straight lines and
-// an agent walks toward its destination at its speed each frame.
+// an agent walks toward its destination at its speed each frame, on the floor under it.
 namespace UnityEngine
 {
     public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
@@ -74,6 +74,7 @@ namespace UnityEngine
         public void Stop(bool stopUpdates) { Stop(); }
         public void Resume() { parado = false; }
 
+        const float Escalon = 0.5f;
         static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
 
         internal void Tick(float dt)
@@ -86,7 +87,12 @@ namespace UnityEngine
             if (dist <= Mathf.Max(stoppingDistance, 0.01f)) { if (dist <= 0.01f) conRuta = false; return; }
             float paso = Mathf.Min(speed * dt, dist);
             Vector3 dir = falta / dist;
-            transform.position = new Vector3(pos.x + dir.x * paso, destino.y, pos.z + dir.z * paso);
+            Vector3 siguiente = new Vector3(pos.x + dir.x * paso, destino.y, pos.z + dir.z * paso);
+            // It keeps to the floor (the Floor layer) at its height, up or down a step at most, so
+            // it climbs no higher ground; with no floor there it takes its destination's height.
+            float suelo;
+            if (Physics.Apoyo(gameObject, new Vector3(siguiente.x, pos.y + Escalon, siguiente.z), pos.y - Escalon, out suelo, 1 << LayerMask.NameToLayer("Floor"))) siguiente.y = suelo;
+            transform.position = siguiente;
             transform.rotation = Quaternion.LookRotation(dir);
             velocity = dir * speed;
         }

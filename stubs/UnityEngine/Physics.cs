@@ -169,11 +169,11 @@ namespace UnityEngine
         }
         public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
 
-        /// <summary>The top of the highest solid collider under a point falling from desde.y to hasta.</summary>
-        internal static bool Apoyo(GameObject cuerpo, Vector3 desde, float hasta, out float y)
+        /// <summary>The top of the highest solid collider (of the mask's layers) under a point falling from desde.y to hasta.</summary>
+        internal static bool Apoyo(GameObject cuerpo, Vector3 desde, float hasta, out float y, int mascara = AllLayers)
         {
             y = float.NegativeInfinity;
-            foreach (Collider c in Colliders(AllLayers))
+            foreach (Collider c in Colliders(mascara))
             {
                 if (c.isTrigger || c.transform.root == cuerpo.transform.root) continue;
                 Bounds b = c.bounds;
