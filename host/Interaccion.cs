@@ -35,18 +35,26 @@ namespace Host
             PrefabPiedra(new Vector3(7f, 0f, 12f));
 
             // The chest gives Sasha's cheese and gas bomb and a bottle, in front of it.
-            GameObject cofre = Objeto("Cofre", new Vector3(3f, 0f, 12f));
+            Cofre(new Vector3(3f, 0f, 12f), tipoItem.Cheese, tipoItem.BombGas, tipoItem.Bottle);
+            Barril(new Vector3(-1f, 0f, 13f));
+            Tirolina(new Vector3(8f, 0f, 14f), new Vector3(22f, 0f, 14f));
+        }
+
+        /// <summary>A chest: opened from the point in front of it (south), it drops its gifts further south.</summary>
+        static GameObject Cofre(Vector3 o, params tipoItem[] regalos)
+        {
+            GameObject cofre = Objeto("Cofre", o);
             cofre.AddComponent<Identidad>().id = "Cofre";
             Caja(cofre, new Vector3(1.2f, 1f, 0.8f), false).center = new Vector3(0f, 0.5f, 0f);
             cofre.AddComponent<Animation>();
             cofre.AddComponent<AudioSource>();
             cofre.AddComponent<ControlSonido>();
             ControlCofre cc = cofre.AddComponent<ControlCofre>();
-            cc.puntoApertura = Objeto("PuntoApertura", new Vector3(3f, 0f, 10.5f), cofre.transform).transform;
-            cc.posicionEfectAbrirCofre = Objeto("EfectoApertura", new Vector3(3f, 1f, 12f), cofre.transform);
-            cc.tRegalos = new[] { tipoItem.Cheese, tipoItem.BombGas, tipoItem.Bottle };
-            cc.tPosiciones = new Transform[3];
-            for (int i = 0; i < 3; i++) cc.tPosiciones[i] = Objeto("Regalo" + i, new Vector3(1.5f + 1.5f * i, 0f, 8.5f), cofre.transform).transform;
+            cc.puntoApertura = Objeto("PuntoApertura", o + new Vector3(0f, 0f, -1.5f), cofre.transform).transform;
+            cc.posicionEfectAbrirCofre = Objeto("EfectoApertura", o + Vector3.up, cofre.transform);
+            cc.tRegalos = regalos;
+            cc.tPosiciones = new Transform[regalos.Length];
+            for (int i = 0; i < regalos.Length; i++) cc.tPosiciones[i] = Objeto("Regalo" + i, o + new Vector3(-1.5f + 1.5f * i, 0f, -3.5f), cofre.transform).transform;
             cc.itemBombaGas = PrefabRecogible("ItemBombGas", null);
             cc.itemQueso = PrefabRecogible("Queso", null);
             cc.itemBottle = PrefabRecogible("ItemBottle", null);
@@ -57,32 +65,45 @@ namespace Host
             cc.itemKey = PrefabRecogible("ItemKeyCard", null);
             cc.itemCepo = PrefabRecogible("TrampaRatones", null);
             cc.itemTorreta = PrefabRecogible("ItemTorreta", null);
+            return cofre;
+        }
 
-            // The barrel one character hides in.
-            GameObject barril = Objeto("Barril", new Vector3(-1f, 0f, 13f));
+        /// <summary>The barrel one character hides in, entered from its south side.</summary>
+        static GameObject Barril(Vector3 o)
+        {
+            GameObject barril = Objeto("Barril", o);
             barril.AddComponent<Identidad>().id = "Escondite";
             Caja(barril, new Vector3(1f, 1.4f, 1f), false).center = new Vector3(0f, 0.7f, 0f);
             barril.AddComponent<Animation>();
             ControlEscondite esc = barril.AddComponent<ControlEscondite>();
             esc.maxPersonajesPermitidos = 1;
-            esc.posicionEntradaBarril = Objeto("EntradaBarril", new Vector3(-1f, 0f, 11.5f), barril.transform).transform;
+            esc.posicionEntradaBarril = Objeto("EntradaBarril", o + new Vector3(0f, 0f, -1.5f), barril.transform).transform;
+            return barril;
+        }
 
-            // The zipline: the carrier hangs at its upper end and slides down to the lower one, where
-            // the rider (hung 1.8 below it) touches the ground.
-            GameObject tirolina = Objeto("Tirolina", new Vector3(8f, 2.8f, 14f));
+        /// <summary>
+        /// The zipline from the ground point o to fin: the carrier hangs at its upper end and slides
+        /// down to the lower one, where the rider (hung 1.8 below it) touches the ground.
+        /// </summary>
+        static GameObject Tirolina(Vector3 o, Vector3 fin)
+        {
+            GameObject tirolina = Objeto("Tirolina", o + Vector3.up * 2.8f);
             tirolina.AddComponent<Identidad>().id = "Tirolina";
             Caja(tirolina, new Vector3(1f, 1f, 1f), false);
             tirolina.AddComponent<AudioSource>();
             tirolina.AddComponent<ControlSonido>();
             ControlTirolina ct = tirolina.AddComponent<ControlTirolina>();
-            ct.posicionSubirEnTirolina = Objeto("SubirTirolina", new Vector3(8f, 0f, 12.5f)).transform;
-            ct.posicion1 = Objeto("TirolinaInicio", new Vector3(8f, 2.8f, 14f)).transform;
-            ct.posicion2 = Objeto("TirolinaFinal", new Vector3(22f, 1.8f, 14f)).transform;
+            ct.posicionSubirEnTirolina = Objeto("SubirTirolina", o + new Vector3(0f, 0f, -1.5f)).transform;
+            ct.posicion1 = Objeto("TirolinaInicio", o + Vector3.up * 2.8f).transform;
+            ct.posicion2 = Objeto("TirolinaFinal", fin + Vector3.up * 1.8f).transform;
+            return tirolina;
         }
 
-        // Level 2's energy balls are the boss's (Mundo.cs); the tutorial needs nothing more here.
+        // Level 2's energy balls are the boss's (Mundo.cs).
         static void Interaccion2() {  }
-        static void InteraccionTutorial() {  }
+
+        /// <summary>The tutorial's barrels, chests, zipline and rock, beside the arrows of their lessons (Tutorial.cs).</summary>
+        static void InteraccionTutorial() { Lecciones(false); }
 
         static int CapaMascara(string nombre) { return 1 << LayerMask.NameToLayer(nombre); }
 

@@ -44,25 +44,9 @@ namespace Host
         /// </summary>
         static void Trampas(Vector3 o)
         {
-            GameObject fuego = Trampa("TrampaFuego", o);
-            fuego.AddComponent<ControlTrampaFuego>();
-            AccionarPalancaTrampaFuego fuegoPalanca = Palanca<AccionarPalancaTrampaFuego>("PalancaTrampaFuego", o + new Vector3(-2f, 0f, -4f), out Transform fuegoPalancaPuesto);
-            fuegoPalanca.conjutoTrampaFuego = new[] { fuego };
-            fuegoPalanca.posicionAccionPalanca = fuegoPalancaPuesto;
-
-            GameObject gas = Trampa("TrampaGas", o + new Vector3(6f, 0f, 0f));
-            gas.AddComponent<ControlTrampaGas>();
-            AccionarPalancaTrampaGas gasPalanca = Palanca<AccionarPalancaTrampaGas>("PalancaTrampaGas", o + new Vector3(4f, 0f, -4f), out Transform gasPalancaPuesto);
-            gasPalanca.conjutoTrampaGas = new[] { gas };
-            gasPalanca.posicionAccionPalanca = gasPalancaPuesto;
-
-            GameObject puas = Trampa("TrampaPuas", o + new Vector3(12f, 0f, 0f));
-            puas.GetComponent<Animation>()["PuasArriba"].length = 0.5f;
-            puas.GetComponent<Animation>()["PuasAbajo"].length = 1.11f;
-            puas.AddComponent<ControlTrampaPuas>().tiempoEnReposo = 2f;
-            AccionarPalancaTrampaPuas puasPalanca = Palanca<AccionarPalancaTrampaPuas>("PalancaTrampaPuas", o + new Vector3(10f, 0f, -4f), out Transform puasPalancaPuesto);
-            puasPalanca.trampaPuas = puas;
-            puasPalanca.posicionAccionPalanca = puasPalancaPuesto;
+            TrampaFuego(o, o + new Vector3(-2f, 0f, -4f));
+            TrampaGas(o + new Vector3(6f, 0f, 0f), o + new Vector3(4f, 0f, -4f));
+            TrampaPuas(o + new Vector3(12f, 0f, 0f), o + new Vector3(10f, 0f, -4f));
 
             GameObject valla = Objeto("VallaElectrica", o + new Vector3(0f, 0f, 8f));
             valla.AddComponent<Identidad>().id = "VallaElectrica";
@@ -73,6 +57,41 @@ namespace Host
             AccionarPalanacaVallasElectricas vallaPalanca = Palanca<AccionarPalanacaVallasElectricas>("PalancaVallaElectrica", o + new Vector3(-4f, 0f, 6f), out Transform vallaPalancaPuesto);
             vallaPalanca.vallaElectrica = new[] { valla };
             vallaPalanca.posicionAccionPalanca = vallaPalancaPuesto;
+        }
+
+        /// <summary>A lit fire trap at o, driven by its lever at palanca.</summary>
+        static GameObject TrampaFuego(Vector3 o, Vector3 palanca)
+        {
+            GameObject fuego = Trampa("TrampaFuego", o);
+            fuego.AddComponent<ControlTrampaFuego>();
+            AccionarPalancaTrampaFuego fuegoPalanca = Palanca<AccionarPalancaTrampaFuego>("PalancaTrampaFuego", palanca, out Transform fuegoPalancaPuesto);
+            fuegoPalanca.conjutoTrampaFuego = new[] { fuego };
+            fuegoPalanca.posicionAccionPalanca = fuegoPalancaPuesto;
+            return fuego;
+        }
+
+        /// <summary>A lit gas trap at o, driven by its lever at palanca.</summary>
+        static GameObject TrampaGas(Vector3 o, Vector3 palanca)
+        {
+            GameObject gas = Trampa("TrampaGas", o);
+            gas.AddComponent<ControlTrampaGas>();
+            AccionarPalancaTrampaGas gasPalanca = Palanca<AccionarPalancaTrampaGas>("PalancaTrampaGas", palanca, out Transform gasPalancaPuesto);
+            gasPalanca.conjutoTrampaGas = new[] { gas };
+            gasPalanca.posicionAccionPalanca = gasPalancaPuesto;
+            return gas;
+        }
+
+        /// <summary>A spike trap at o on its own cycle, with its lever at palanca.</summary>
+        static GameObject TrampaPuas(Vector3 o, Vector3 palanca)
+        {
+            GameObject puas = Trampa("TrampaPuas", o);
+            puas.GetComponent<Animation>()["PuasArriba"].length = 0.5f;
+            puas.GetComponent<Animation>()["PuasAbajo"].length = 1.11f;
+            puas.AddComponent<ControlTrampaPuas>().tiempoEnReposo = 2f;
+            AccionarPalancaTrampaPuas puasPalanca = Palanca<AccionarPalancaTrampaPuas>("PalancaTrampaPuas", palanca, out Transform puasPalancaPuesto);
+            puasPalanca.trampaPuas = puas;
+            puasPalanca.posicionAccionPalanca = puasPalancaPuesto;
+            return puas;
         }
 
         /// <summary>A trap on the Trampa layer: a trigger box, its flames or spikes and its sound.</summary>
@@ -122,18 +141,7 @@ namespace Host
             puertaPalanca.puerta = puerta;
             puertaPalanca.posicionAccionPalanca = puertaPalancaPuesto;
 
-            GameObject puerta2 = Objeto("Puerta2", o + new Vector3(-8f, 0f, 0f));
-            puerta2.AddComponent<Animation>();
-            Caja(puerta2, new Vector3(3f, 3f, 3f), true).center = Vector3.up * 1.5f;
-            puerta2.AddComponent<AudioSource>();
-            puerta2.AddComponent<ControlSonido>();
-            puerta2.AddComponent<ControlPuerta2>();
-            InteraccionPuerta2 cerradura = Palanca<InteraccionPuerta2>("Cerradura", o + new Vector3(-5f, 0f, -2f), out Transform llave);
-            cerradura.puerta = puerta2;
-            cerradura.posicionPonerLlave = llave;
-            cerradura.necesitaLlave = true;
-            cerradura.orb = Objeto("Orb", o + new Vector3(-6f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
-            cerradura.orb1 = Objeto("Orb1", o + new Vector3(-10f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
+            PuertaLlave(o + new Vector3(-8f, 0f, 0f));
 
             GameObject torre = Objeto("PuertaTorreSpawn", o + new Vector3(-16f, 0f, 0f));
             torre.AddComponent<Animation>();
@@ -159,8 +167,26 @@ namespace Host
             puentePalanca.posicionAccionPalanca = puentePalancaPuesto;
         }
 
+        /// <summary>A key door at o with its two orbs, and its lock (the point the key is put at) ahead and to the east.</summary>
+        static GameObject PuertaLlave(Vector3 o)
+        {
+            GameObject puerta2 = Objeto("Puerta2", o);
+            puerta2.AddComponent<Animation>();
+            Caja(puerta2, new Vector3(3f, 3f, 3f), true).center = Vector3.up * 1.5f;
+            puerta2.AddComponent<AudioSource>();
+            puerta2.AddComponent<ControlSonido>();
+            puerta2.AddComponent<ControlPuerta2>();
+            InteraccionPuerta2 cerradura = Palanca<InteraccionPuerta2>("Cerradura", o + new Vector3(3f, 0f, -2f), out Transform llave);
+            cerradura.puerta = puerta2;
+            cerradura.posicionPonerLlave = llave;
+            cerradura.necesitaLlave = true;
+            cerradura.orb = Objeto("Orb", o + new Vector3(2f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
+            cerradura.orb1 = Objeto("Orb1", o + new Vector3(-2f, 2.5f, 0f), puerta2.transform).AddComponent<MeshRenderer>();
+            return cerradura.gameObject;
+        }
+
         /// <summary>An elevator: a platform that carries whoever stands on it between two heights, with its lever.</summary>
-        static void Ascensor(string nombre, Vector3 o, float altura)
+        static GameObject Ascensor(string nombre, Vector3 o, float altura)
         {
             GameObject a = Objeto(nombre, o);
             // Its trigger stays out of the mouse's way: clicks go to its lever and the ground.
@@ -182,6 +208,7 @@ namespace Host
             ascensorPalanca.transform.parent = a.transform;
             ascensorPalanca.plataforma = a;
             ascensorPalanca.posicionAccionPalanca = ascensorPalancaPuesto;
+            return a;
         }
 
         /// <summary>A crystal: hit by a missile, the mace or a bullet it bursts and throws back whoever stands by it.</summary>
@@ -344,8 +371,8 @@ namespace Host
             return c;
         }
 
-        // The tutorial's lanes are for trying the abilities out: no guards, boss or traps there.
-        static void MundoTutorial() {  }
+        /// <summary>The tutorial's guards, traps, key door, elevator and crystal, beside the arrows of their lessons (Tutorial.cs).</summary>
+        static void MundoTutorial() { Lecciones(true); }
 
         /// <summary>
         /// An enemy as the level's prefabs are: tagged Enemy, its first child the point its shots

@@ -96,50 +96,57 @@ namespace Host
 
         /// <summary>
         /// The tutorial: one lane a character, from its spawn along the way its camera first looks
-        /// (PlayStateSceneTutorial_1..3: Sasha 0°, Vykos 240°, G4R 335°): islands at 0, 6 and 12
-        /// units, its final island at 18, its final spawn at 26 and its portal at 29.
+        /// (PlayStateSceneTutorial_1..3: Sasha 0°, Vykos 240°, G4R 335°): its islands 6 units
+        /// apart (Tutorial.cs), its final island 6 units past the last, its final spawn 8 and its
+        /// portal 11 units beyond that.
         /// </summary>
         static void NivelTutorial()
         {
             Suelo("Suelo", Vector3.zero, 400f);
-            Vector3[] inicio = { new Vector3(0f, 0f, 0f), new Vector3(40f, 0f, 0f), new Vector3(80f, 0f, 0f) };
-            float[] angulo = { 0f, 240f, 335f };
+            Vector3[] inicio = InicioCarril;
             Vector3[] rumbo = new Vector3[3];
-            for (int i = 0; i < 3; i++) rumbo[i] = Quaternion.Euler(0f, angulo[i], 0f) * Vector3.forward;
+            float[] fin = new float[3];
+            for (int i = 0; i < 3; i++)
+            {
+                rumbo[i] = Rumbo(i);
+                fin[i] = 6f * IdsIslas[i].Length;
+            }
             Puntos("SpawnPlayer", inicio);
-            Puntos("SpawnFinalPlayer", inicio[0] + rumbo[0] * 26f, inicio[1] + rumbo[1] * 26f, inicio[2] + rumbo[2] * 26f);
-            Puntos("DestinoFinalPortalPlayer", inicio[0] + rumbo[0] * 29f, inicio[1] + rumbo[1] * 29f, inicio[2] + rumbo[2] * 29f);
+            Puntos("SpawnFinalPlayer", inicio[0] + rumbo[0] * (fin[0] + 8f), inicio[1] + rumbo[1] * (fin[1] + 8f), inicio[2] + rumbo[2] * (fin[2] + 8f));
+            Puntos("DestinoFinalPortalPlayer", inicio[0] + rumbo[0] * (fin[0] + 11f), inicio[1] + rumbo[1] * (fin[1] + 11f), inicio[2] + rumbo[2] * (fin[2] + 11f));
 
             // Travellings: 1 from Sasha's end to Vykos' start and 2 from Vykos' end to G4R's start,
             // each leaving the camera at the next character's angle; 0 over the portals; 3 over
-            // Vykos' Hamelin island.
-            Recorrido("TravellingTipo1", 0.5f, 1000f, inicio[0] + rumbo[0] * 22f, inicio[1]).transform.GetChild(1).GetComponent<ControlTravelling>().anguloRotacionParado = angulo[1];
-            Recorrido("TravellingTipo2", 0.5f, 1000f, inicio[1] + rumbo[1] * 22f, inicio[2]).transform.GetChild(1).GetComponent<ControlTravelling>().anguloRotacionParado = angulo[2];
-            Recorrido("TravellingTipo0", 1f, 1000f, inicio[2] + rumbo[2] * 22f, inicio[2] + rumbo[2] * 30f);
-            Recorrido("TravellingTipo3", 0.5f, 20f, inicio[1] + rumbo[1] * 12f + Vector3.right * 6f, inicio[1] + rumbo[1] * 16f);
+            // Vykos' Hamelin island (16).
+            Recorrido("TravellingTipo1", 0.5f, 1000f, inicio[0] + rumbo[0] * (fin[0] + 4f), inicio[1]).transform.GetChild(1).GetComponent<ControlTravelling>().anguloRotacionParado = AnguloCarril[1];
+            Recorrido("TravellingTipo2", 0.5f, 1000f, inicio[1] + rumbo[1] * (fin[1] + 4f), inicio[2]).transform.GetChild(1).GetComponent<ControlTravelling>().anguloRotacionParado = AnguloCarril[2];
+            Recorrido("TravellingTipo0", 1f, 1000f, inicio[2] + rumbo[2] * (fin[2] + 4f), inicio[2] + rumbo[2] * (fin[2] + 12f));
+            float hamelin = 6f * System.Array.IndexOf(IdsIslas[1], 16);
+            Recorrido("TravellingTipo3", 0.5f, 20f, inicio[1] + rumbo[1] * hamelin + Vector3.right * 6f, inicio[1] + rumbo[1] * (hamelin + 4f));
 
             // Each island shows the arrows its hint reads (PlayStateSceneTutorial_1..3) and hides
             // those of the island before; the last one also shows the arrow to the final island.
-            GameObject[] sasha = Flechas("FlechasSasha", inicio[0], 19);
-            Carril(1, inicio[0], rumbo[0], sasha, new[] { 1, 2, 3 }, new[] { new[] { 1 }, new[] { 3 }, new[] { 4 } }, 18);
-            GameObject[] vykos = Flechas("FlechasVykos", inicio[1], 28);
-            Carril(2, inicio[1], rumbo[1], vykos, new[] { 1, 2, 16 }, new[] { new[] { 0 }, new[] { 1 }, new[] { 18 } }, 27);
-            GameObject[] g4r = Flechas("FlechasG4R", inicio[2], 15);
-            Carril(3, inicio[2], rumbo[2], g4r, new[] { 1, 2, 3 }, new[] { new[] { 0 }, new[] { 1, 2 }, new[] { 5 } }, 14);
+            GameObject[][] flechas = new GameObject[3][];
+            for (int i = 0; i < 3; i++)
+            {
+                flechas[i] = Flechas(GrupoFlechas[i], inicio[i], NumeroFlechas[i]);
+                Carril(i + 1, inicio[i], rumbo[i], flechas[i], IdsIslas[i], FlechasIslas[i], FlechaFinal[i]);
+            }
 
             for (int i = 0; i < 3; i++)
             {
-                GameObject final = Zona("IslaFinalPlayer" + (i + 1), inicio[i] + rumbo[i] * 18f, new Vector3(4f, 2f, 4f));
+                GameObject final = Zona("IslaFinalPlayer" + (i + 1), inicio[i] + rumbo[i] * fin[i], new Vector3(4f, 2f, 4f));
                 ControlIslaFinalTutorial c = final.AddComponent<ControlIslaFinalTutorial>();
-                c.flechaPlayer1 = sasha[18];
-                c.flechaPlayer2 = vykos[27];
-                c.flechaPlayer3 = g4r[14];
+                c.flechaPlayer1 = flechas[0][FlechaFinal[0]];
+                c.flechaPlayer2 = flechas[1][FlechaFinal[1]];
+                c.flechaPlayer3 = flechas[2][FlechaFinal[2]];
             }
         }
 
         /// <summary>
-        /// A character's lane of islands IslaPlayerN_1..3, 6 units apart from its spawn along
-        /// rumbo, each with its idIsla and the arrows it shows.
+        /// A character's lane of islands IslaPlayerN_1.., 6 units apart from its spawn along
+        /// rumbo, each with its idIsla and the arrows it shows; on entry it hides those of the
+        /// island before that it does not show again (a hidden arrow stays hidden).
         /// </summary>
         static void Carril(int player, Vector3 inicio, Vector3 rumbo, GameObject[] flechas, int[] ids, int[][] mostrar, int flechaFinal)
         {
@@ -150,7 +157,6 @@ namespace Host
                 ControlIslaTutorial c = isla.AddComponent<ControlIslaTutorial>();
                 c.idIsla = ids[i];
                 c.playerPropietario = player;
-                c.tFlechasOcultarAlEntrar = anteriores;
                 bool ultima = i == ids.Length - 1;
                 c.tFlechasMostrarAlEntrar = new GameObject[mostrar[i].Length + (ultima ? 1 : 0)];
                 for (int k = 0; k < mostrar[i].Length; k++)
@@ -161,8 +167,9 @@ namespace Host
                 if (ultima)
                 {
                     c.tFlechasMostrarAlEntrar[mostrar[i].Length] = flechas[flechaFinal];
-                    flechas[flechaFinal].transform.position = inicio + rumbo * 18f + Vector3.up;
+                    flechas[flechaFinal].transform.position = inicio + rumbo * (6f * ids.Length) + Vector3.up;
                 }
+                c.tFlechasOcultarAlEntrar = System.Array.FindAll(anteriores, f => System.Array.IndexOf(c.tFlechasMostrarAlEntrar, f) < 0);
                 c.tFlechasOcultarAlSalir = new GameObject[0];
                 c.tFlechasMostrarAlSalir = new GameObject[0];
                 anteriores = c.tFlechasMostrarAlEntrar;

@@ -46,13 +46,19 @@ namespace Tests
             Avanzar(frames);
         }
 
-        /// <summary>The active character is clicked along its tutorial lane island by island, each leg once play is back.</summary>
+        /// <summary>
+        /// The active character is clicked along its tutorial lane island by island, each leg once
+        /// play is back, until it stands on the island or play gives way.
+        /// </summary>
         void Carril(int jugador)
         {
-            foreach (string isla in new[] { "IslaPlayer" + jugador + "_2", "IslaPlayer" + jugador + "_3", "IslaFinalPlayer" + jugador })
+            for (int k = 2; ; k++)
             {
-                for (int i = 0; i < 400 && !Juego.Estado().StartsWith("PlayState"); i++) Avanzar(1);
-                Clic(GameObject.Find(isla).transform.position, 120);
+                GameObject isla = GameObject.Find("IslaPlayer" + jugador + "_" + k) ?? GameObject.Find("IslaFinalPlayer" + jugador);
+                for (int i = 0; i < 1000 && !Juego.Estado().StartsWith("PlayState"); i++) Avanzar(1);
+                Clic(isla.transform.position, 1);
+                for (int i = 0; i < 400 && Juego.Estado().StartsWith("PlayState") && Vector3.Distance(Jugador(jugador).transform.position, isla.transform.position) > 1f; i++) Avanzar(1);
+                if (isla.name.StartsWith("IslaFinal")) break;
             }
         }
 
