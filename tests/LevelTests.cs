@@ -130,6 +130,28 @@ namespace Tests
         }
 
         [Fact]
+        public void G4RsGroundPunchKnocksTheLessonsGuardBackAndHidesItsArrow()
+        {
+            Partida.AlMenu();
+            Partida.Pulsar("imgBotonNormalJugar");
+            Partida.Pulsar("imgBotonNormalTutorial");
+            Partida.Pulsar("imgBotonNormalG4R", 220);
+            Clic(GameObject.Find("IslaPlayer3_2").transform.position, 200);
+            Assert.True(Visible("FlechasG4R", 2));
+
+            // The guard stands at its post facing away from the lane: G4R comes up behind it and punches.
+            GameObject guardia = GameObject.Find("GuardiaG4R2");
+            Clic(guardia.transform.position - guardia.transform.forward * 1.5f, 200);
+            Assert.Equal("PatrolState", guardia.GetComponent<Assets.Code.Enemigos.IA.NPCController>().CurrentState.GetType().Name);
+            Juego.Tecla("Q");
+            Avanzar(30);
+            Assert.Equal("KnockBackState", guardia.GetComponent<Assets.Code.Enemigos.IA.NPCController>().CurrentState.GetType().Name);
+            Assert.False(Visible("FlechasG4R", 2));
+            Assert.False(GameObject.Find("FlechasG4R/Flecha2/Modelo").GetComponent<MeshRenderer>().enabled);
+            SinExcepciones();
+        }
+
+        [Fact]
         public void Level1TravellingThenPlayThenTheThreeOnThePlatformWinAndTheButtonGoesBackToTheMenu()
         {
             Partida.AlMenu();
