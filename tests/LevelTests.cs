@@ -46,13 +46,19 @@ namespace Tests
             Avanzar(frames);
         }
 
-        /// <summary>The active character is clicked along its tutorial lane island by island, each leg once play is back.</summary>
+        /// <summary>
+        /// The active character is clicked along its tutorial lane island by island, each leg once
+        /// play is back, until it stands on the island or play gives way.
+        /// </summary>
         void Carril(int jugador)
         {
-            foreach (string isla in new[] { "IslaPlayer" + jugador + "_2", "IslaPlayer" + jugador + "_3", "IslaFinalPlayer" + jugador })
+            for (int k = 2; ; k++)
             {
-                for (int i = 0; i < 400 && !Juego.Estado().StartsWith("PlayState"); i++) Avanzar(1);
-                Clic(GameObject.Find(isla).transform.position, 120);
+                GameObject isla = GameObject.Find("IslaPlayer" + jugador + "_" + k) ?? GameObject.Find("IslaFinalPlayer" + jugador);
+                for (int i = 0; i < 1000 && !Juego.Estado().StartsWith("PlayState"); i++) Avanzar(1);
+                Clic(isla.transform.position, 1);
+                for (int i = 0; i < 400 && Juego.Estado().StartsWith("PlayState") && Vector3.Distance(Jugador(jugador).transform.position, isla.transform.position) > 1f; i++) Avanzar(1);
+                if (isla.name.StartsWith("IslaFinal")) break;
             }
         }
 
@@ -121,6 +127,28 @@ namespace Tests
             Assert.False(Visible("FlechasSasha", 1));
             Assert.True(Visible("FlechasSasha", 3));
             Assert.True(Dibujado("tImagesTextBoxPlayer11"));
+        }
+
+        [Fact]
+        public void G4RsGroundPunchKnocksTheLessonsGuardBackAndHidesItsArrow()
+        {
+            Partida.AlMenu();
+            Partida.Pulsar("imgBotonNormalJugar");
+            Partida.Pulsar("imgBotonNormalTutorial");
+            Partida.Pulsar("imgBotonNormalG4R", 220);
+            Clic(GameObject.Find("IslaPlayer3_2").transform.position, 200);
+            Assert.True(Visible("FlechasG4R", 2));
+
+            // The guard stands at its post facing away from the lane: G4R comes up behind it and punches.
+            GameObject guardia = GameObject.Find("GuardiaG4R2");
+            Clic(guardia.transform.position - guardia.transform.forward * 1.5f, 200);
+            Assert.Equal("PatrolState", guardia.GetComponent<Assets.Code.Enemigos.IA.NPCController>().CurrentState.GetType().Name);
+            Juego.Tecla("Q");
+            Avanzar(30);
+            Assert.Equal("KnockBackState", guardia.GetComponent<Assets.Code.Enemigos.IA.NPCController>().CurrentState.GetType().Name);
+            Assert.False(Visible("FlechasG4R", 2));
+            Assert.False(GameObject.Find("FlechasG4R/Flecha2/Modelo").GetComponent<MeshRenderer>().enabled);
+            SinExcepciones();
         }
 
         [Fact]
