@@ -245,12 +245,13 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components) if (c is Collider col && col.enabled) cols.Add(col);
             HashSet<(Collider, Collider)> ahora = new HashSet<(Collider, Collider)>();
+            Bounds[] cajas = cols.Select(c => c.bounds).ToArray();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     Collider a = cols[i], b = cols[j];
                     if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
-                    if (!a.bounds.Intersects(b.bounds)) continue;
+                    if (!cajas[i].Intersects(cajas[j])) continue;
                     if (Physics.GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
                     ahora.Add((a, b));
                 }
