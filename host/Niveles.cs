@@ -154,6 +154,8 @@ namespace Host
             for (int i = 0; i < ids.Length; i++)
             {
                 GameObject isla = Zona("IslaPlayer" + player + "_" + (i + 1), inicio + rumbo * (6f * i), new Vector3(4f, 2f, 4f));
+                // Shots and bombs pass through the islands by this id (Bullet, Bomb).
+                isla.AddComponent<Identidad>().id = "ControlIslaTutorial";
                 ControlIslaTutorial c = isla.AddComponent<ControlIslaTutorial>();
                 c.idIsla = ids[i];
                 c.playerPropietario = player;
