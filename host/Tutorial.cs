@@ -43,8 +43,8 @@ namespace Host
         // or that of the lesson it follows: the elevator ridden back up, the gas trap the fire
         // trap's lever hands on to). Sasha hides in two barrels, opens the chest for cheese and
         // gas bombs and throws them at two guards; leaving island 17 wakes the guard of island 18.
-        // Vykos calls the elevator down and rides it up, opens the key door, rides the zipline,
-        // switches off the spikes, the fire trap and the gas trap, leads a guard with Hamelin,
+        // Vykos calls the elevator down and rides it up, opens the key door (only Sasha rides
+        // ziplines: the arrow after the door is walked on), switches off the spikes, the fire trap and the gas trap, leads a guard with Hamelin,
         // opens the chest for carpet bombs and blows a guard up. G4R lifts the rock, knocks a
         // guard back, opens the chest for missiles, hits a guard and the crystal with them, lures
         // a guard with the hologram and burns one with the turret.
@@ -52,7 +52,7 @@ namespace Host
         {
             (0, 11, TipoAccion.Accion1, 11), (0, 12, TipoAccion.Accion1, 12), (0, 13, TipoAccion.Accion2, 13),
             (0, 14, TipoAccion.Accion4, 14), (0, 15, TipoAccion.Accion4, 15), (0, 16, TipoAccion.Accion18, 16),
-            (1, 2, TipoAccion.Accion13, 2), (1, 3, TipoAccion.Accion14, 2), (1, 6, TipoAccion.Accion12, 6), (1, 7, TipoAccion.Accion3, 7),
+            (1, 2, TipoAccion.Accion13, 2), (1, 3, TipoAccion.Accion14, 2), (1, 6, TipoAccion.Accion12, 6),
             (1, 9, TipoAccion.Accion15, 9), (1, 10, TipoAccion.Accion16, 10), (1, 25, TipoAccion.Accion17, 10),
             (1, 18, TipoAccion.Accion20, 18), (1, 21, TipoAccion.Accion2, 21), (1, 23, TipoAccion.Accion10, 23),
             (2, 1, TipoAccion.Accion9, 1), (2, 2, TipoAccion.Accion5, 2), (2, 13, TipoAccion.Accion2, 13), (2, 4, TipoAccion.Accion6, 4),
@@ -84,7 +84,7 @@ namespace Host
             for (int n = 0; n < Temario.Length; n++)
             {
                 var l = Temario[n];
-                bool delMundo = l.accion != TipoAccion.Accion1 && l.accion != TipoAccion.Accion2 && l.accion != TipoAccion.Accion3 && l.accion != TipoAccion.Accion9;
+                bool delMundo = l.accion != TipoAccion.Accion1 && l.accion != TipoAccion.Accion2 && l.accion != TipoAccion.Accion9;
                 if (delMundo != mundo) continue;
                 int isla = IslaDe(l.carril, l.junto);
                 int k = 0;
@@ -103,7 +103,6 @@ namespace Host
                 {
                     case TipoAccion.Accion1: objeto = Barril(lugar); break;
                     case TipoAccion.Accion2: objeto = Cofre(lugar, RegalosCofre[l.carril]); break;
-                    case TipoAccion.Accion3: objeto = Tirolina(lugar, lugar + rumbo * 6f); break;
                     case TipoAccion.Accion9: objeto = PrefabPiedra(lugar); break;
                     case TipoAccion.Accion7: objeto = Cristal("Cristal", lugar); break;
                     case TipoAccion.Accion12:
