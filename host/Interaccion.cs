@@ -39,7 +39,18 @@ namespace Host
             // The chest gives Sasha's cheese and gas bomb and a bottle, in front of it.
             Cofre(new Vector3(3f, 0f, 12f), tipoItem.Cheese, tipoItem.BombGas, tipoItem.Bottle);
             Barril(new Vector3(-1f, 0f, 13f));
-            Tirolina(new Vector3(8f, 0f, 14f), new Vector3(22f, 0f, 14f));
+
+            // The zipline: the carrier hangs at its upper end and slides down to the lower one, where
+            // the rider (hung 1.8 below it) touches the ground.
+            GameObject tirolina = Objeto("Tirolina", new Vector3(8f, 2.8f, 14f));
+            tirolina.AddComponent<Identidad>().id = "Tirolina";
+            Caja(tirolina, new Vector3(1f, 1f, 1f), false);
+            tirolina.AddComponent<AudioSource>();
+            tirolina.AddComponent<ControlSonido>();
+            ControlTirolina ct = tirolina.AddComponent<ControlTirolina>();
+            ct.posicionSubirEnTirolina = Objeto("SubirTirolina", new Vector3(8f, 0f, 12.5f)).transform;
+            ct.posicion1 = Objeto("TirolinaInicio", new Vector3(8f, 2.8f, 14f)).transform;
+            ct.posicion2 = Objeto("TirolinaFinal", new Vector3(22f, 1.8f, 14f)).transform;
         }
 
         /// <summary>A chest: opened from the point in front of it (south), it drops its gifts further south.</summary>
@@ -83,28 +94,10 @@ namespace Host
             return barril;
         }
 
-        /// <summary>
-        /// The zipline from the ground point o to fin: the carrier hangs at its upper end and slides
-        /// down to the lower one, where the rider (hung 1.8 below it) touches the ground.
-        /// </summary>
-        static GameObject Tirolina(Vector3 o, Vector3 fin)
-        {
-            GameObject tirolina = Objeto("Tirolina", o + Vector3.up * 2.8f);
-            tirolina.AddComponent<Identidad>().id = "Tirolina";
-            Caja(tirolina, new Vector3(1f, 1f, 1f), false);
-            tirolina.AddComponent<AudioSource>();
-            tirolina.AddComponent<ControlSonido>();
-            ControlTirolina ct = tirolina.AddComponent<ControlTirolina>();
-            ct.posicionSubirEnTirolina = Objeto("SubirTirolina", o + new Vector3(0f, 0f, -1.5f)).transform;
-            ct.posicion1 = Objeto("TirolinaInicio", o + Vector3.up * 2.8f).transform;
-            ct.posicion2 = Objeto("TirolinaFinal", fin + Vector3.up * 1.8f).transform;
-            return tirolina;
-        }
-
         // Level 2's energy balls are the boss's (Mundo.cs).
         static void Interaccion2() {  }
 
-        /// <summary>The tutorial's barrels, chests, zipline and rock, beside the arrows of their lessons (Tutorial.cs).</summary>
+        /// <summary>The tutorial's barrels, chests and rock, beside the arrows of their lessons (Tutorial.cs).</summary>
         static void InteraccionTutorial() { Lecciones(false); }
 
         static int CapaMascara(string nombre) { return 1 << LayerMask.NameToLayer(nombre); }
