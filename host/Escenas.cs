@@ -110,7 +110,11 @@ namespace Host
             GameObject portal = Placeholders.Prefab("efectoFinalPortal");
             portal.AddComponent<AudioSource>();
             Placeholders.Fill(portal.AddComponent<ControlSonido>());
-            gm.AddComponent<GameData2>().efectoFinalPortal = portal;
+            GameData2 datos2 = gm.AddComponent<GameData2>();
+            datos2.efectoFinalPortal = portal;
+            // The intro's sound is the intro movie's: it lasts as long (VideoInicialState plays and stops them together).
+            datos2.videoInicial = new MovieTexture { name = "videoInicial" };
+            datos2.audioInicial = new AudioClip { name = "audioInicial", length = datos2.videoInicial.duration };
             gm.AddComponent<GameDataLevel2>();
             // As many hint images as the tutorial states index (PlayStateSceneTutorial_1..3).
             GameDataTutorial tutorial = gm.AddComponent<GameDataTutorial>();

@@ -18,8 +18,11 @@ namespace Tests
             Assert.Equal("VideoInicialState", Juego.Estado());
             Assert.NotNull(GameObject.Find("GameManager"));
             Juego.Frames(110);
+            AudioSource sonido = Camera.main.GetComponent<AudioSource>();
+            Assert.True(sonido.isPlaying);
             Juego.Tecla("Escape");
             Assert.Equal("BeginState", Juego.Estado());
+            Assert.False(sonido.isPlaying);
             Assert.StartsWith("Menu", Juego.Musica());
             Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception"));
         }
