@@ -330,9 +330,9 @@ namespace Assets.Code.Ascensores {
 					player3HaLllegado = true;
 				}
 
-				// Any flagged player, including one flagged earlier, triggers the trip, so a
-				// second entrant can reverse a moving platform.
-				if(player1HaLllegado || player2HaLllegado || player3HaLllegado) {
+				// Any flagged player, including one flagged earlier, triggers the trip, but
+				// only while the platform is stopped.
+				if((player1HaLllegado || player2HaLllegado || player3HaLllegado) && accionActual.Equals("parado")) {
 					accionarPlataforma();
 				}
 			}
