@@ -53,7 +53,7 @@ namespace Assets.Code.Boss.IA
                     if (Vector3.Angle(dirToTarget, npc.forward) < anguloVision * 0.5)
                     {
                         RaycastHit hit;
-                        if (Physics.Raycast(npc.gameObject.GetComponent<NPCController>().origenVisor.transform.position, dirToTarget, out hit, LayerMask.NameToLayer("BossLayer")))
+                        if (Physics.Raycast(npc.gameObject.GetComponent<NPCController>().origenVisor.transform.position, dirToTarget, out hit, distanciaVision, ~(1 << LayerMask.NameToLayer("BossLayer"))))
                         {
                             // A hit counts only when the collider's tag matches the player being
                             // tested. Anything else in the way, including another player, blocks
@@ -260,7 +260,7 @@ namespace Assets.Code.Boss.IA
             // With an infinite search radius, this snaps the destination to the nearest navmesh
             // point in any area except FloorTop. That lets the boss walk toward a player standing
             // on a spot it cannot reach.
-            if(UnityEngine.NavMesh.SamplePosition(destPos, out hit, Mathf.Infinity, ~UnityEngine.NavMesh.GetNavMeshLayerFromName("FloorTop")))
+            if(UnityEngine.NavMesh.SamplePosition(destPos, out hit, Mathf.Infinity, ~(1 << UnityEngine.NavMesh.GetNavMeshLayerFromName("FloorTop"))))
             {
                 destPos = hit.position;
             }
