@@ -33,6 +33,8 @@ namespace Assets.Code.Boss.IA
                     navEnemigo.Stop();
                 }
                 navEnemigo.enabled = false;
+                npc.GetComponent<EfectosEnemy>().limitadorNavegacion.GetComponent<UnityEngine.NavMeshObstacle>().enabled = true;
+                npc.GetComponent<NPCController>().setActivarCampoDeteccion(false);
                 npc.GetComponent<EfectosEnemy>().activarAreaGas1(false);
                 npc.GetComponent<EfectosEnemy>().areaGas2.SetActive(true);
                 npc.GetComponent<EfectosEnemy>().areaGas2.GetComponentInChildren<ParticleSystem>().Play();
