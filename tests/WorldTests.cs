@@ -261,6 +261,11 @@ namespace Tests
             Assert.Equal(quieto, Boss.transform.position);
             for (int i = 1; i <= 3; i++) Poner(i, new Vector3(-40f - 10f * i, 0f, -40f));
 
+            // Seen 15 units ahead, within its 20 units of sight: the chase.
+            Poner(1, Boss.transform.position + Boss.transform.forward * 15f);
+            Hasta(() => EstadoBoss() == "ChaseState", 100, EstadoBoss);
+            Assert.Equal("ChaseState", EstadoBoss());
+
             // In sight 8 units ahead: the flamethrower; close in: the mace throws her back.
             Poner(1, Boss.transform.position + Boss.transform.forward * 8f);
             Hasta(() => Energia(1) < 100f, 400, EstadoBoss);

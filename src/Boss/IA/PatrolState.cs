@@ -132,7 +132,7 @@ namespace Assets.Code.Boss.IA
                                 RaycastHit hit;
                                 //Si no hay obstáculos entre el enemigo y el player.
                                 if (Physics.Raycast(npc.gameObject.GetComponent<NPCController>().origenVisor.transform.position, forv, out hit,
-                                LayerMask.NameToLayer("BossLayer")))
+                                distanciaVision, ~(1 << LayerMask.NameToLayer("BossLayer"))))
                                 {
                                     //El player 1 ha sido visto.
                                     if (hit.collider.tag == "Player1" && i == 1)
@@ -287,7 +287,16 @@ namespace Assets.Code.Boss.IA
                     //lo guarda en la variable path.
                     caminoValido = hayCamino(destPos);
                     //Se asigna en el nevmesh el destino.
-                    navEnemigo.SetPath(path);
+                    if (caminoValido)
+                    {
+                        navEnemigo.SetPath(path);
+                    }
+                    else
+                    {
+                        //Sin camino completo se pasa al siguiente punto de patrulla.
+                        tiempoEspera = 0;
+                        obtenerNuevoPuntoDestino();
+                    }
 
                     navEnemigo.stoppingDistance = 0f;
                 }
