@@ -728,7 +728,7 @@ namespace Assets.Code.Characters
 										// flag is cleared either way, so one swing deals at most
 										// one hit.
 										if (gameObject.GetComponent<AnimationController> ().getFrameAnimacion ("Attack") >= 0.5f && gameObject.GetComponent<AnimationController> ().getFrameAnimacion ("Attack") <= 0.55f) {
-												if (Vector3.Distance (gameObject.transform.position, objDestino.transform.position) <= 1.1f) {
+												if (objDestino != null && Vector3.Distance (gameObject.transform.position, objDestino.transform.position) <= 1.1f) {
 														objDestino.GetComponent<Enemigos.IA.NPCController> ().recibeInteraccion (2);
 														generarEfectoHitEnemigo (objDestino);
 														gameObject.GetComponent<Assets.Code.Sonido.ControlSonido> ().configuracionSonido (1f, 10f, 100f);
