@@ -90,7 +90,7 @@ namespace Assets.Code.Enemigos.IA {
                         Bounds npcBounds = npc.collider.bounds;
 
                         RaycastHit hit;
-                        if ( Physics.Raycast( npcBounds.center, direction, out hit, distanciaVision, LayerMask.NameToLayer( "Trampa" ) ) ) {
+                        if ( Physics.Raycast( npcBounds.center, direction, out hit, distanciaVision, ~( 1 << LayerMask.NameToLayer( "Trampa" ) ) ) ) {
                             // A hero counts as seen only if the ray's first hit carries that
                             // hero's tag, so walls or other heroes in between block sight.
                             if ( hit.collider.tag == "Player1" && i == 1 ) {
