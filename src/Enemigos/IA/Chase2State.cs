@@ -62,9 +62,8 @@ namespace Assets.Code.Enemigos.IA {
 				
 						Bounds bounds2 = npc.collider.bounds;
 						RaycastHit hit; 
-						// The layer mask is the bitwise AND of two layer indices, not of their bit
-						// masks, so the layers the ray checks depend on those index values.
-						if (Physics.Raycast (bounds2.center, direccion, out hit,distanciaVision, LayerMask.NameToLayer ("Trampa") & LayerMask.NameToLayer("TransparentFX"))) {
+						// The mask covers every layer except Trampa and TransparentFX.
+						if (Physics.Raycast (bounds2.center, direccion, out hit,distanciaVision, ~((1 << LayerMask.NameToLayer ("Trampa")) | (1 << LayerMask.NameToLayer("TransparentFX"))))) {
 							// The ray has to hit the collider carrying the tag that matches this
 							// slot, so a wall or another player in between blocks the sighting.
 							if (hit.collider.tag.Equals ("Player1") && config==1) {
@@ -227,11 +226,11 @@ namespace Assets.Code.Enemigos.IA {
 					vamos =true;
 					Vector3 path = obtenerDireccionPath(npc.position, destPos);
 						
-					// If the first path segment points more than 5 degrees away from the straight
-					// line to the target, this frame only rotates the guard and does not move it.
-					if (path!=Vector3.zero && Vector3.Angle(path, destPos-npc.position)>5){
-						// The guard rotates toward the player, not along the path.
-						Quaternion rotation = Quaternion.LookRotation(player.position - npc.position);
+					// If the first path segment points more than 5 degrees away from the guard's
+					// facing, this frame only rotates the guard and does not move it.
+					if (path!=Vector3.zero && Vector3.Angle(new Vector3(path.x, 0, path.z), npc.forward)>5){
+						// The guard rotates along the path.
+						Quaternion rotation = Quaternion.LookRotation(new Vector3(path.x, 0, path.z));
 						npc.rotation = Quaternion.Slerp(npc.rotation, rotation, 20 * Time.deltaTime);
 						vamos =false;
 					}
