@@ -238,9 +238,9 @@ namespace Assets.Code.Enemigos.IA{
 						}
 					}
 					
-					// After 600 tries any non-NaN speed stops the search and switches to the flat
+					// After 600 tries the search stops and switches to the flat
 					// fallback.
-					if(numItera >= 600 && !float.IsNaN(Vo)){
+					if(numItera >= 600){
 						ultimoIntentoCorrect = true;
 					}
 				}while(!superficieCorrect && !ultimoIntentoCorrect);
