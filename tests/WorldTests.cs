@@ -132,6 +132,11 @@ namespace Tests
 
             Assert.Equal(new[] { "PatrolState", "NoticeState", "Chase2State", "ShootState" }, visto.Take(4));
             Assert.Equal(90f, Energia(1));
+
+            // A bomb that empties it while it shoots kills it.
+            Assert.Equal("ShootState", Estado(tirador));
+            tirador.GetComponent<IA.NPCController>().recibeInteraccion((int)tipoEnemyInteraction.Bomb);
+            Assert.Equal("DeadState", Estado(tirador));
             SinExcepciones();
         }
 

@@ -400,6 +400,7 @@ namespace Assets.Code.Enemigos.IA
 			shoot.AddTransition(Transition.SawPlayer, FSMStateID.Chasing);
 			shoot.AddTransition(Transition.NeedEscape, FSMStateID.Escaping);
 			shoot.AddTransition(Transition.Damaged, FSMStateID.Damaging);			
+			shoot.AddTransition(Transition.NoHealth, FSMStateID.Dead);
 			
 			knockBack = new KnockBackState(waypoints, gameObject);
 			knockBack.setNavMeshAgent(gameObject.GetComponent<NavMeshAgent>());			
