@@ -39,7 +39,7 @@ namespace Assets.Code.Enemigos.IA
 				// forward axis.
 				if (Vector3.Angle (direccionHaciaPlayer, npc.forward) < anguloVision * 0.5) {
 					
-					if (Physics.Raycast (orig, direccionHaciaPlayer , out hit, distanciaVision, LayerMask.NameToLayer("Trampa") & LayerMask.NameToLayer("TransparentFX"))) {
+					if (Physics.Raycast (orig, direccionHaciaPlayer , out hit, distanciaVision, ~((1 << LayerMask.NameToLayer("Trampa")) | (1 << LayerMask.NameToLayer("TransparentFX"))))) {
 						
 						// The hit counts only if it carries the tag the player's Identidad gives
 						// and that player is not invisible.
