@@ -74,11 +74,11 @@ namespace Assets.Code.Enemigos.IA
 								// when the angle to forward is under half of it.
 								if (Vector3.Angle (direction, npc.forward) < anguloVision * 0.5) {
 										RaycastHit hit;
-										// The mask is the bitwise AND of two layer indices, not of
-										// layer bit masks; whatever the ray hits first must carry
+										// The mask covers every layer except Trampa and
+										// TransparentFX; whatever the ray hits first must carry
 										// the player's tag, so any closer collider in the mask
 										// blocks sight.
-										if (Physics.Raycast (npc.collider.bounds.center, direction, out hit, distanciaVision, LayerMask.NameToLayer ("Trampa") & LayerMask.NameToLayer ("TransparentFX"))) {
+										if (Physics.Raycast (npc.collider.bounds.center, direction, out hit, distanciaVision, ~((1 << LayerMask.NameToLayer ("Trampa")) | (1 << LayerMask.NameToLayer ("TransparentFX"))))) {
 												//Comprobamos si el raycast ha colisionado con el personaje
 												if (hit.collider.tag == "Player1" && i == 1) {
 														visto1 = true;
