@@ -52,7 +52,7 @@ namespace Assets.Code.Enemigos.IA
 						Vector3 direction = bo.center - npc.collider.bounds.center;
 						if (Vector3.Angle (direction, npc.forward) < anguloVision * 0.5) {
 							RaycastHit hit;
-							if (Physics.Raycast (npc.collider.bounds.center, direction, out hit, distanciaVision, LayerMask.NameToLayer ("Trampa") & LayerMask.NameToLayer ("TransparentFX"))) {
+							if (Physics.Raycast (npc.collider.bounds.center, direction, out hit, distanciaVision, ~((1 << LayerMask.NameToLayer ("Trampa")) | (1 << LayerMask.NameToLayer ("TransparentFX"))))) {
 								//Comprobamos si el raycast ha colisionado con el personaje
 								if (hit.collider.tag == "Player1" && i == 1) {
 									visto1 = true;
