@@ -34,7 +34,7 @@ namespace Assets.Code.Enemigos.IA
             if (Vector3.Angle(relPlayerPosition, npc.forward) < anguloVision * 0.5)
             {
                 RaycastHit hit;
-                if (Physics.Raycast(npc.collider.bounds.center, relPlayerPosition, out hit, distanciaVision, LayerMask.NameToLayer("Fuego")))
+                if (Physics.Raycast(npc.collider.bounds.center, relPlayerPosition, out hit, distanciaVision, ~(1 << LayerMask.NameToLayer("Fuego"))))
                 {
                     // The first thing hit must carry this player's tag, so anything in between
                     // blocks the sight.
