@@ -128,7 +128,7 @@ namespace Assets.Code.Mouse
                 Vector3 target = posMouseMundo3D;
 
 				RaycastHit hit;
-                if (Physics.Raycast(manoIzquierdaTiro, target - manoIzquierdaTiro, out hit, Mathf.Infinity, LayerMask.NameToLayer("Trampa") & LayerMask.NameToLayer("Ignore RayCast")))
+                if (Physics.Raycast(manoIzquierdaTiro, target - manoIzquierdaTiro, out hit, Mathf.Infinity, ~((1 << LayerMask.NameToLayer("Trampa")) | (1 << LayerMask.NameToLayer("Ignore Raycast")))))
 				{
                     Identidad id = hit.collider.gameObject.GetComponent<Identidad>();
 
