@@ -59,6 +59,10 @@ namespace Assets.Code.Otros{
 
 		void OnTriggerEnter(Collider other){
 		
+			if(pararBomba){
+				return;
+			}
+
 			Identidad identidad = other.gameObject.GetComponent<Identidad>();
 						
 			// Objects with no Identidad always count as a hit and explode the bomb.
@@ -171,8 +175,8 @@ namespace Assets.Code.Otros{
 			}
 	
 
-			// Nothing here stops OnTriggerEnter from running again during the one-second delay
-			// before Destroy, so another collider entering can trigger a second round of damage.
+			// Once set, OnTriggerEnter returns straight away during the one-second delay
+			// before Destroy, so damage is dealt only once.
 			pararBomba = true;
 			ExplosionDamage(gameObject.transform.position, 1.5f);
 			Destroy(gameObject, 1f);
@@ -202,9 +206,8 @@ namespace Assets.Code.Otros{
 				                                 hitColliders[i].bounds.max.z);
 
 					
-					// Damage only lands when nothing at all is in between; the line can also be
-					// stopped by the target's own collider.
-					if(!Physics.Linecast(origen, final, out hit)){
+					// Damage only lands when nothing other than the target itself is in between.
+					if(!Physics.Linecast(origen, final, out hit) || hit.collider == hitColliders[i]){
 						hitColliders[i].SendMessage("recibeInteraccion", (int)tipoEnemyInteraction.Bomb, SendMessageOptions.DontRequireReceiver);
 					}
 
