@@ -53,6 +53,8 @@ namespace UnityEngine
             set { destino = value; conRuta = true; parado = false; }
         }
         public bool hasPath { get { return conRuta; } }
+        // Paths are worked out at once, so none is ever pending.
+        public bool pathPending { get { return false; } }
         public float remainingDistance { get { return conRuta ? Vector3.Distance(Flat(transform.position), Flat(destino)) : 0f; } }
         public Vector3 velocity { get; private set; }
 

@@ -26,8 +26,9 @@ namespace Assets.Code.Otros.ControlHolograma{
 		if (clipAnimacionAct.Equals("Walk") || clipAnimacionAct.Equals("Run")){
 				if (!gameObject.animation.IsPlaying("Idle")
 					&& (this.gameObject.GetComponent<NavMeshAgent>()).enabled){
-					// Exactly zero remaining distance means the agent has reached its target.
-					if (this.gameObject.GetComponent<NavMeshAgent>().remainingDistance==0){
+					// The agent has reached its target once its path is ready and it is within stopping distance.
+					if (!this.gameObject.GetComponent<NavMeshAgent>().pathPending
+						&& this.gameObject.GetComponent<NavMeshAgent>().remainingDistance<=this.gameObject.GetComponent<NavMeshAgent>().stoppingDistance){
 						setClipAnimacion("Idle");
 					}
 				}
