@@ -207,7 +207,7 @@ namespace Assets.Code.Otros
 
 			// Only objects named with "Decorado " or "Cristales " trigger zoom; any other hit
 			// leaves the camera as it is.
-			if (Physics.Raycast(playerPosition, dir.normalized, out hit, distance, ~LayerMask.NameToLayer("SueloDecorado")))
+			if (Physics.Raycast(playerPosition, dir.normalized, out hit, distance, ~(1 << LayerMask.NameToLayer("SueloDecorado"))))
 			{
 				if (hit.collider.gameObject.name.Contains("Decorado ") || hit.collider.gameObject.name.Contains("Cristales "))
 				{
@@ -242,7 +242,7 @@ namespace Assets.Code.Otros
 					bool obstaculoPorAbajo = false;
 					Vector3 adjustPositionPlayer = playerPosition + (Vector3.up * 1.5f);
 
-					if (Physics.Raycast(playerPosition, dir.normalized, out hit, distance + 2.5f, ~LayerMask.NameToLayer("SueloDecorado")))
+					if (Physics.Raycast(playerPosition, dir.normalized, out hit, distance + 2.5f, ~(1 << LayerMask.NameToLayer("SueloDecorado"))))
 					{
 						// Any collider sets these flags, not only decorated scenery; the name
 						// checks below do not change the result.
@@ -254,7 +254,7 @@ namespace Assets.Code.Otros
 						}
 					}
 
-					if (Physics.Raycast(adjustPositionPlayer, dir.normalized, out hit, distance + 2.5f, ~LayerMask.NameToLayer("SueloDecorado")))
+					if (Physics.Raycast(adjustPositionPlayer, dir.normalized, out hit, distance + 2.5f, ~(1 << LayerMask.NameToLayer("SueloDecorado"))))
 					{
 						obstaculoPorAbajo = true;
 
