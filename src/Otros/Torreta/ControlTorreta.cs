@@ -143,9 +143,9 @@ namespace Assets.Code.Otros.Torreta
 						
 						Vector3 directionTarget =  aimPoint - projectileSrcPoint.transform.position;
 						RaycastHit hitInfo;
-						// The fourth argument is a layer mask, but the value passed is a layer
-						// index. The shot goes out only if the first thing hit is an enemy.
-						if (Physics.Raycast(projectileSrcPoint.transform.position, directionTarget, out hitInfo, distance, LayerMask.NameToLayer("Trampa")) 
+						// The fourth argument is a layer mask that leaves out the "Trampa"
+						// layer. The shot goes out only if the first thing hit is an enemy.
+						if (Physics.Raycast(projectileSrcPoint.transform.position, directionTarget, out hitInfo, distance, ~(1 << LayerMask.NameToLayer("Trampa"))) 
 							&& hitInfo.collider.GetComponent<Identidad>() != null && hitInfo.collider.GetComponent<Identidad>().getId().Equals("Enemigo")) 
 						{
 							FireProjectile ();
