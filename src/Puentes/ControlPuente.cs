@@ -27,9 +27,8 @@ namespace Assets.Code.Puentes {
         void Update () {
             if (habilitando) {
                 this.prohibidoPasar.enabled = true;
-                // It moves along local -Z at 4 units/s. Arrival is accepted within 0.1 units, so
-                // the limit must lie on this line of travel.
-                this.transform.Translate(Vector3.forward * -4 * Time.deltaTime);
+                // It moves straight toward the limit at 4 units/s and stops on it.
+                this.transform.position = Vector3.MoveTowards(this.transform.position, this.limitePosicion2.position, 4 * Time.deltaTime);
                 if (Vector3.Distance(this.transform.position,this.limitePosicion2.position) < 0.1f) {
                     habilitando = false;
                     this.puentePos1 = false;
@@ -39,7 +38,7 @@ namespace Assets.Code.Puentes {
 
             if (deshabilitando) {
                 this.prohibidoPasar.enabled = true;
-                this.transform.Translate(Vector3.forward * 4 * Time.deltaTime);
+                this.transform.position = Vector3.MoveTowards(this.transform.position, this.limitePosicion1.position, 4 * Time.deltaTime);
                 if (Vector3.Distance(this.transform.position, this.limitePosicion1.position) < 0.1f) {
                     deshabilitando = false;
                     this.puentePos1 = true;
