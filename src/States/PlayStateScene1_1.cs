@@ -400,11 +400,13 @@ namespace Assets.Code.States
                 manager.gameDataRef.posMiniBarraEnergiaPlayer3.height), manager.gameDataRef.imgEnergyMiniBarPlayer3);
 
             // While character 1 is hidden, all items are deselected and no slot or item-base
-            // buttons are drawn. idSlotPulsado then keeps the value -1 it had at the end of the
-            // last pass.
+            // buttons are drawn. idSlotPulsado is set to -1, so no slot press is handled in this
+            // pass.
             if (manager.gameDataRef.player1.GetComponent<StatePlayer>().getEscondido())
             {
                 manager.gameDataRef.player1.GetComponent<StatePlayer>().deseleccionarItems();
+                idSlotPulsado = -1;
+                boton0Pulsado = false;
             }
             else
             {
