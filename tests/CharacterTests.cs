@@ -363,6 +363,15 @@ namespace Tests
             Hasta(() => explosion.GetComponent<SphereCollider>().enabled, 300);
             Assert.True(explosion.GetComponent<SphereCollider>().enabled);
 
+            // With an item in her fourth slot too, the carpet bomb's own key detonates it.
+            Partida.Datos.tSlotsP2[3] = tipoItem.FastRun;
+            Estado(2).setNumCarpetBombs(1);
+            Juego.Tecla("E");
+            Clic(Jugador(2).transform.position + new Vector3(1.5f, 0f, 0f), 3);
+            Juego.Tecla("E");
+            Assert.Equal(2, Cuantos("ExplosionCarpetBomb(Clone)"));
+            Partida.Datos.tSlotsP2[3] = tipoItem.Key;
+
             // Her Hamelin field takes the guard she walks up to.
             Juego.Tecla("W");
             Assert.True(Jugador(2).transform.Find("CampoHamelin").gameObject.activeSelf);

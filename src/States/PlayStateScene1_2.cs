@@ -491,9 +491,9 @@ namespace Assets.Code.States
                         if (!manager.gameDataRef.getGameOver())
                         {
                             idSlotPulsado = 0;
-                            // boton0Pulsado records whether the press was a left-button release.
-                            // The carpet bomb detonation needs it.
-                            boton0Pulsado = Input.GetMouseButtonUp(0);
+                            // boton0Pulsado records whether the press was a left-button release
+                            // or this slot's key. The carpet bomb detonation needs it.
+                            boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
                         }
                     }
                 }
@@ -508,7 +508,7 @@ namespace Assets.Code.States
                         if (!manager.gameDataRef.getGameOver())
                         {
                             idSlotPulsado = 1;
-                            boton0Pulsado = Input.GetMouseButtonUp(0);
+                            boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
                         }
                     }
                 }
@@ -523,7 +523,7 @@ namespace Assets.Code.States
                         if (!manager.gameDataRef.getGameOver())
                         {
                             idSlotPulsado = 2;
-                            boton0Pulsado = Input.GetMouseButtonUp(0);
+                            boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
                         }
                     }
                 }
@@ -539,7 +539,7 @@ namespace Assets.Code.States
                         if (!manager.gameDataRef.getGameOver())
                         {
                             idSlotPulsado = 3;
-                            boton0Pulsado = Input.GetMouseButtonUp(0);
+                            boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
                         }
                     }
                 }
@@ -596,10 +596,8 @@ namespace Assets.Code.States
 					// selection.
 					if (manager.gameDataRef.player2.GetComponent<StatePlayer>().getDetonacionCarpetBombPreparada())
 					{
-						// pressKey holds whatever was read last while drawing the slots, which is
-						// the R key test when slot 3 was drawn. It is not always the key of the
-						// slot that was pressed.
-						if (boton0Pulsado || pressKey)
+						// boton0Pulsado already includes the key of the slot that was pressed.
+						if (boton0Pulsado)
 						{
 							manager.gameDataRef.player2.GetComponent<ControlPersonaje>().detonarCarpetBomb();
 						}
