@@ -393,10 +393,10 @@ namespace Assets.Code.States
 						if(!manager.gameDataRef.getGameOver())
 						{
 							idSlotPulsado = Contantes.SLOT_0;
-							// With the hotkey, boton0Pulsado stays false, and the carpet-bomb
-							// branch relies on pressKey instead. pressKey then holds only the last
+							// With the hotkey, boton0Pulsado is set from pressKey as well, so the
+							// carpet-bomb branch sees it. pressKey then holds only the last
 							// slot key that was checked.
-							boton0Pulsado = Input.GetMouseButtonUp(0);
+							boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
 						}
 					}
 				}
@@ -416,7 +416,7 @@ namespace Assets.Code.States
 						if(!manager.gameDataRef.getGameOver())
 						{
 							idSlotPulsado = Contantes.SLOT_1;
-							boton0Pulsado = Input.GetMouseButtonUp(0);
+							boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
 						}
 					}
 				}
@@ -436,7 +436,7 @@ namespace Assets.Code.States
 						if(!manager.gameDataRef.getGameOver())
 						{
 							idSlotPulsado = Contantes.SLOT_2;
-							boton0Pulsado = Input.GetMouseButtonUp(0);
+							boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
 						}
 					}
 				}
@@ -458,7 +458,7 @@ namespace Assets.Code.States
 						if(!manager.gameDataRef.getGameOver())
 						{
 							idSlotPulsado = Contantes.SLOT_3;
-							boton0Pulsado = Input.GetMouseButtonUp(0);
+							boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
 						}
 					}
 				}
