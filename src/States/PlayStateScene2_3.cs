@@ -367,6 +367,8 @@ namespace Assets.Code.States
             if (manager.gameDataRef.player3.GetComponent<StatePlayer>().getEscondido())
             {
                 manager.gameDataRef.player3.GetComponent<StatePlayer>().deseleccionarItems();
+                idSlotPulsado = -1;
+                boton0Pulsado = false;
             }
             else
             {
