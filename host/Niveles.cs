@@ -47,7 +47,7 @@ namespace Host
             // The players start running their paths once the camera passes point 15: the last
             // points look on while they run.
             Vector3[] inicial = new Vector3[19];
-            for (int i = 0; i < inicial.Length; i++) inicial[i] = new Vector3(i % 2 == 0 ? -10f : 14f, 0f, 3f * i);
+            for (int i = 0; i < inicial.Length; i++) inicial[i] = new Vector3(i % 2 == 0 ? -2f : 6f, 0f, 3f * i);
             GameObject recorrido = Recorrido("TravellingInicial", 0.2f, 40f, inicial);
             for (int i = 16; i < inicial.Length; i++) recorrido.transform.GetChild(i).GetComponent<ControlTravelling>().tiempoEspera = 1.5f;
             Recorrido("TravellingPreparacion", 0.5f, 20f, new Vector3(2f, 0f, 20f), new Vector3(2f, 0f, 8f));

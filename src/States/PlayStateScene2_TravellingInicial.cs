@@ -319,7 +319,7 @@ namespace Assets.Code.States
 
 				idTextBox_ant = idTextBox;
 
-				if (!finalTravelling) {
+				if (!finalTravelling && Event.current.type == EventType.Repaint) {
 					// Arrival counts as within 1.5 units, since Translate at a fixed speed can
 					// step past the exact point. On arrival the carrier waits tiempoEspera seconds
 					// at that waypoint before heading to the next.
