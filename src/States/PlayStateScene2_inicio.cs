@@ -34,14 +34,14 @@ namespace Assets.Code.States {
 
         public PlayStateScene2_inicio(StateManager managerRef) {
             manager = managerRef;
-            // When the scene is already loaded, empiezaJuego stays false, so StateUpdate never
-            // runs the placement block and no splash is drawn.
+            // When the scene is already loaded, StateUpdate runs the placement block straight
+            // away and no splash is drawn.
             if (Application.loadedLevelName != "Scene2") {
                 Application.LoadLevel("Scene2");
                 empiezaJuego = true;
                 cargandoEscena = true;
             } else {
-                empiezaJuego = false;
+                empiezaJuego = true;
                 cargandoEscena = false;
             }
             // Camera 1 is set up here, before loading finishes; the three preparation paths below
