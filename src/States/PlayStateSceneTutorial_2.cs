@@ -970,8 +970,8 @@ namespace Assets.Code.States
                         {
                             idSlotPulsado = (int)Ranuras.SlotBoton0;
                             // This records whether the left mouse button was released in the same
-                            // frame. The carpet bomb detonates on that release or on a key press.
-                            boton0Pulsado = Input.GetMouseButtonUp(0);
+                            // frame or this slot's key was pressed. The carpet bomb detonates on either.
+                            boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
                         }
                     }
                 }
@@ -989,7 +989,7 @@ namespace Assets.Code.States
                         if (!manager.gameDataRef.getGameOver())
                         {
                             idSlotPulsado = (int)Ranuras.SlotBoton1;
-                            boton0Pulsado = Input.GetMouseButtonUp(0);
+                            boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
                         }
                     }
                 }
@@ -1007,7 +1007,7 @@ namespace Assets.Code.States
                         if (!manager.gameDataRef.getGameOver())
                         {
                             idSlotPulsado = (int)Ranuras.SlotBoton2;
-                            boton0Pulsado = Input.GetMouseButtonUp(0);
+                            boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
                         }
                     }
                 }
@@ -1025,7 +1025,7 @@ namespace Assets.Code.States
                         if (!manager.gameDataRef.getGameOver())
                         {
                             idSlotPulsado = (int)Ranuras.SlotBoton3;
-                            boton0Pulsado = Input.GetMouseButtonUp(0);
+                            boton0Pulsado = Input.GetMouseButtonUp(0) || pressKey;
                         }
                     }
                 }
