@@ -96,10 +96,11 @@ namespace Assets.Code.Tirolinas
             {
                 gameObject.transform.Translate(Vector3.forward*Time.deltaTime*-10.0f);
 
-                // The 0.1 stop has no overshoot guard. A frame step longer than 0.2 units could
-                // skip past posicion1.
-                if (Vector3.Distance(gameObject.transform.position, posicion1.position) < 0.1)
+                // The forward check ends the return even if a large frame step carries the carrier
+                // past posicion1; it is then placed back on posicion1.
+                if (Vector3.Distance(gameObject.transform.position, posicion1.position) < 0.1 || Vector3.Dot(gameObject.transform.position - posicion1.position, gameObject.transform.forward) <= 0f)
                 {
+                    gameObject.transform.position = posicion1.position;
                     tirolinaPreparada = true;
                     bajarTirolina = false;
                     subirTirolina = false;
