@@ -19,8 +19,7 @@ namespace Host
     {
         public static void Registrar()
         {
-            // Trampa and Fuego sit on odd layers: the enemies use their indices as sight masks,
-            // which then take in the Default layer the players are on.
+            // The user layers the scripts name, from layer 8 on.
             string[] capas = { "Floor", "Trampa", "SubFloor", "BossLayer", "CabezaG4R", "Fuego", "SueloDecorado" };
             for (int i = 0; i < capas.Length; i++) LayerMask.SetLayerName(8 + i, capas[i]);
             Engine.SceneBuilders["Scene0"] = Scene0;
