@@ -536,6 +536,8 @@ namespace Assets.Code.States
 				// While the character is hidden, all items are deselected and no slot panel is
 				// drawn, so nothing can be used.
 				manager.gameDataRef.player3.GetComponent<StatePlayer>().deseleccionarItems();
+				idSlotPulsado = -1;
+				boton0Pulsado = false;
 			}
 			else
 			{

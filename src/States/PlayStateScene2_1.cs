@@ -427,6 +427,8 @@ namespace Assets.Code.States
             if (manager.gameDataRef.player1.GetComponent<StatePlayer>().getEscondido())
             {
                 manager.gameDataRef.player1.GetComponent<StatePlayer>().deseleccionarItems();
+                idSlotPulsado = -1;
+                boton0Pulsado = false;
             }
             else
             {

@@ -353,6 +353,8 @@ namespace Assets.Code.States
 			if(manager.gameDataRef.player2.GetComponent<StatePlayer>().getEscondido())
 			{
 				manager.gameDataRef.player2.GetComponent<StatePlayer>().deseleccionarItems();
+				idSlotPulsado = -1;
+				boton0Pulsado = false;
 			}
 			else
 			{

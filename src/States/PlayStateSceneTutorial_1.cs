@@ -619,6 +619,8 @@ namespace Assets.Code.States {
 				if(manager.gameDataRef.player1.GetComponent<StatePlayer>().getEscondido()){
 					manager.gameDataRef.player1.GetComponent<StatePlayer>().deseleccionarItems(); //Este método dos existe porque si metes conejo en armario y sacas un conejo
 					//en vez de aparecer el conejo desaparece dejando su hueco en el slot ya que hacer break de esa parte está en producción
+					idSlotPulsado = -1;
+					boton0Pulsado = false;
 				}
 				else{
 					GUI.DrawTexture(manager.gameDataRef.rectItemBase.rect, manager.gameDataRef.imgItemBase);

@@ -917,6 +917,8 @@ namespace Assets.Code.States
             {
                 // Si el player está escondido no puede ni pausar, ni utilizar ninguna función especial
                 manager.gameDataRef.player2.GetComponent<StatePlayer>().deseleccionarItems();
+                idSlotPulsado = -1;
+                boton0Pulsado = false;
             }
             else
             {
