@@ -11,7 +11,7 @@ using Jefe = Assets.Code.Boss;
 
 namespace Tests
 {
-    /// <summary>Playing a character: move, interact on arrival, items and HUD, abilities (jobs 13–16).</summary>
+    /// <summary>Playing a character: move, interact on arrival, items and HUD, abilities.</summary>
     public class CharacterTests
     {
         static GameObject Jugador(int i) { return GameObject.FindGameObjectWithTag("Player" + i); }
@@ -38,7 +38,7 @@ namespace Tests
         /// <summary>Selects a character by its key and lets its camera settle behind it.</summary>
         static void Elegir(int i) { Juego.Tecla(i.ToString()); Juego.Frames(40); }
 
-        // ---- Job 13: move ----
+        // ---- Move ----
 
         [Fact]
         public void ClickWalksThereDoubleClickRunsAndAQuickRightClickStops()
@@ -91,7 +91,7 @@ namespace Tests
             SinExcepciones();
         }
 
-        // ---- Job 14: interact on arrival ----
+        // ---- Interact on arrival ----
 
         [Fact]
         public void ClickedObjectsAreWorkedOnArrival()
@@ -246,7 +246,7 @@ namespace Tests
             SinExcepciones();
         }
 
-        // ---- Job 15: items and HUD ----
+        // ---- Items and HUD ----
 
         [Fact]
         public void TheHudSitsOnGameDatasRectsAndSlotKeysAndButtonsSelectItems()
@@ -296,7 +296,7 @@ namespace Tests
             SinExcepciones();
         }
 
-        // ---- Job 16: abilities ----
+        // ---- Abilities ----
 
         [Fact]
         public void SashaJumpsAlongTheArcAndHerCheeseAndGasBombLandAndAct()

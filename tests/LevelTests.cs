@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The levels played through: the tutorial, level 1 and level 2 (jobs 6–8).</summary>
+    /// <summary>The levels played through: the tutorial, level 1 and level 2.</summary>
     public class LevelTests
     {
         readonly List<string> visto = new List<string>();

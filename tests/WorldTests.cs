@@ -20,7 +20,7 @@ using Jefe = Assets.Code.Boss;
 
 namespace Tests
 {
-    /// <summary>The enemies, the boss, the traps and world objects, and the music and sounds (jobs 17, 18, 19, 21).</summary>
+    /// <summary>The enemies, the boss, the traps and world objects, and the music and sounds.</summary>
     public class WorldTests
     {
         readonly List<string> visto = new List<string>();
@@ -93,7 +93,7 @@ namespace Tests
             if (e != null && (visto.Count == 0 || visto[visto.Count - 1] != e)) visto.Add(e);
         }
 
-        // ---- Job 17: enemies ----
+        // ---- Enemies ----
 
         [Fact]
         public void GuardPatrolsThenNoticesChasesAndSpearsAVisiblePlayer()
@@ -251,7 +251,7 @@ namespace Tests
             SinExcepciones();
         }
 
-        // ---- Job 18: the boss ----
+        // ---- The boss ----
 
         [Fact]
         public void BossPlaysItsIntroThenChasesAndItsFlameAndMaceHurtPlayers()
@@ -355,7 +355,7 @@ namespace Tests
             SinExcepciones();
         }
 
-        // ---- Job 19: traps and world objects ----
+        // ---- Traps and world objects ----
 
         [Fact]
         public void LeverSwitchesTheFireTrapThatBurnsGuardsAndPushesPlayers()
@@ -530,7 +530,7 @@ namespace Tests
             SinExcepciones();
         }
 
-        // ---- Job 21: music and sound ----
+        // ---- Music and sound ----
 
         [Fact]
         public void MusicFollowsTheLevelAndStopsWhilePaused()
